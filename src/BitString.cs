@@ -1,0 +1,9 @@
+/// <summary>
+/// A pair of plain int fields, len and val.
+/// </summary>
+public struct BitString
+{
+    public int len;
+    public int val;
+
+}

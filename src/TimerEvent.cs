@@ -1,0 +1,9 @@
+public delegate void TimeOutEventDelegate();
+
+/// <summary>
+/// A listener receives the TimerEvent itself, while TimeOutEventDelegate takes no arguments and
+/// gets no event data.
+/// </summary>
+public interface TimerListener{
+	void onTimer(TimerEvent timerEvent);
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Only free is set to 0 explicitly; the rest follow as 1 to 6, with hasError last.
+/// </summary>
+public enum net_state
+{
+    free = 0,
+    beginFirstNode,
+    loading,
+    loadingOver,
+    beginLastNode,
+    AllOver,
+
+    hasError
+}
