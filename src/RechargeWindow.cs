@@ -290,7 +290,7 @@ public class RechargeWindow : NGUI_windowBase
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
         {
             string jsonCode = TestLabel.text.Replace("\\", string.Empty);
-            Android_SDK_Manager.jsonGoodsList = LitJson.JsonMapper.ToObject<json_GoodsList>(jsonCode);
+            Android_SDK_Manager.jsonGoodsList = LitJson.JsonMapper.ToObject<List<json_GoodsList>>(jsonCode);
         }
 
     }

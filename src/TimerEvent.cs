@@ -7,3 +7,10 @@ public delegate void TimeOutEventDelegate();
 public interface TimerListener{
 	void onTimer(TimerEvent timerEvent);
 }
+
+/// <summary>
+/// The event a TimerListener receives.
+/// </summary>
+public class TimerEvent
+{
+}

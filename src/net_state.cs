@@ -1,5 +1,5 @@
 /// <summary>
-/// Only free is set to 0 explicitly; the rest follow as 1 to 6, with hasError last.
+/// Only free is set to 0 explicitly; the rest follow as 1 to 7, with ok last.
 /// </summary>
 public enum net_state
 {
@@ -10,5 +10,6 @@ public enum net_state
     beginLastNode,
     AllOver,
 
-    hasError
+    hasError,
+    ok
 }

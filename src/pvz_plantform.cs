@@ -34,4 +34,5 @@ public enum pvz_plantform
 	oppo,
 	yidongMM,
 	PingGuoYuan,
+	lorbebex_store,
 }

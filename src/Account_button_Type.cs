@@ -1,0 +1,6 @@
+/// <summary>
+/// Namespace of the account button types; UseVipOrChallengeBookWindow imports it.
+/// </summary>
+namespace Account_button_Type
+{
+}

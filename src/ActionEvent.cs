@@ -1,0 +1,6 @@
+/// <summary>
+/// The event handed to ActionListener.action.
+/// </summary>
+public class ActionEvent
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Territory battle reply.
+/// </summary>
+public class BattleFightReportInTerritory
+{
+	public BattleFightReport fight;
+}

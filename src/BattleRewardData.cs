@@ -1,0 +1,6 @@
+/// <summary>
+/// Reply of reward/Lottery after a battle.
+/// </summary>
+public class BattleRewardData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A skill used in a battle.
+/// </summary>
+public class BattleSkill
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A talent skill used in a battle.
+/// </summary>
+public class BattleTalentSkill
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The data handed to TransmitHandler.transmit.
+/// </summary>
+public class ByteBuffer
+{
+}

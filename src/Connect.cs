@@ -1,0 +1,6 @@
+/// <summary>
+/// The connection handed to TransmitHandler.transmit.
+/// </summary>
+public class Connect
+{
+}

@@ -1,0 +1,7 @@
+
+/// <summary>
+/// The world dungeon window.
+/// </summary>
+public class FuBenWorldWindow : NGUI_windowBase
+{
+}

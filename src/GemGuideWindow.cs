@@ -1,0 +1,7 @@
+
+/// <summary>
+/// The gem guide window.
+/// </summary>
+public class GemGuideWindow : NGUI_windowBase
+{
+}

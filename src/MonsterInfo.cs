@@ -1,0 +1,6 @@
+/// <summary>
+/// A monster of a hunting ground.
+/// </summary>
+public class MonsterInfo
+{
+}

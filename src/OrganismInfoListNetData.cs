@@ -1,0 +1,6 @@
+/// <summary>
+/// The battle plants' state after a battle.
+/// </summary>
+public class OrganismInfoListNetData
+{
+}

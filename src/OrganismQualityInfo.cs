@@ -1,0 +1,8 @@
+
+/// <summary>
+/// A plant quality row.
+/// </summary>
+public class OrganismQualityInfo
+{
+	public string QualityName;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A skill of a ranked plant, by skill table id.
+/// </summary>
+public class RankOrgansimSkill
+{
+	public int id;
+}

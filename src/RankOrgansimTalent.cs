@@ -1,0 +1,6 @@
+/// <summary>
+/// A talent of a ranked plant.
+/// </summary>
+public class RankOrgansimTalent
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Gem dungeon battle reply.
+/// </summary>
+public class StoneDungeonsCaveFightLog
+{
+	public BattleFightReport fightLog;
+}

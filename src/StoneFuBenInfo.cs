@@ -1,0 +1,6 @@
+/// <summary>
+/// A gem dungeon's info.
+/// </summary>
+public class StoneFuBenInfo
+{
+}

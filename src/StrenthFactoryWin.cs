@@ -1,0 +1,7 @@
+
+/// <summary>
+/// The strengthen factory window.
+/// </summary>
+public class StrenthFactoryWin : NGUI_windowBase
+{
+}

@@ -1,0 +1,7 @@
+
+/// <summary>
+/// The talent window.
+/// </summary>
+public class TalentWindow : NGUI_windowBase
+{
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// The player's warehouse as the server last sent it: tool stock, plants and where the plants are
+/// placed, plus the warehouse's server requests.
+/// </summary>
+public class WareHouseManager : IDisposable, ManagerInterface
+{
+	private Dictionary<int, MyToolInfo> toolList = new Dictionary<int, MyToolInfo>();
+	private WareHouseData wareHouseData;
+	private List<int> orgIdsInArena;
+	private List<int> orgIdsInTerritory;
+	private List<int> orgIdsInServerBattle;
+
+	public void Initialize()
+	{
+		toolList.Clear();
+		GameManager.GetInstance().NetWorkManager.AddNetMessageReceiveEvent(NetMessageRecieveEvent);
+	}
+
+	public void Dispose()
+	{
+		toolList.Clear();
+		GameManager.GetInstance().NetWorkManager.RemoveNetMessageReceiveEvent(NetMessageRecieveEvent);
+	}
+
+	/// <summary>
+	/// Queues the warehouse request; the reply replaces the stock and is handed to onFinish.
+	/// </summary>
+	public NetRequestNode CreateGetWareHouseInfoRequest(Action<object> onFinish)
+	{
+		Hashtable hash = new Hashtable();
+		hash.Add("pvz_ios_cookie", GameManager.GetInstance().NetWorkManager.PVZ_Cookie);
+		NetRequestNode node = GameManager.GetInstance().NetWorkManager.CreateNetNode("GetWareHouseInfo", (int)NetDefine.GetWareHouseInfo,
+			GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/warehouse/GetInfo", hash);
+		node.onLoadRequestFinish = onFinish;
+		return node;
+	}
+
+	void NetMessageRecieveEvent(NetRequestNode netRequest, net_state state)
+	{
+		if (netRequest.ID == (int)NetDefine.GetWareHouseInfo)
+		{
+			if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
+			{
+				SetWareHouseData(JsonMapper.ToObject<WareHouseData>(netRequest.FormatResultText));
+				if (netRequest.onLoadRequestFinish != null)
+				{
+					netRequest.onLoadRequestFinish(wareHouseData);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Tools arrive packed as "id,amount;" repeated; the placed plants as "id,id".
+	/// </summary>
+	private void SetWareHouseData(WareHouseData data)
+	{
+		wareHouseData = data;
+		toolList.Clear();
+		if (!string.IsNullOrEmpty(data.tools))
+		{
+			foreach (string piece in data.tools.Split(';'))
+			{
+				string[] tool = piece.Split(',');
+				if (tool.Length == 2)
+				{
+					AddTool(UnityUtilty.ConvertData<int>(tool[0]), UnityUtilty.ConvertData<int>(tool[1]));
+				}
+			}
+		}
+		orgIdsInArena = ParseIds(data.orgInArena);
+		orgIdsInTerritory = ParseIds(data.orgInTerritory);
+		orgIdsInServerBattle = ParseIds(data.orgInServerbattle);
+	}
+
+	private List<int> ParseIds(string ids)
+	{
+		if (string.IsNullOrEmpty(ids))
+		{
+			return null;
+		}
+		List<int> list = new List<int>();
+		foreach (string id in ids.Split(','))
+		{
+			if (id != string.Empty)
+			{
+				list.Add(UnityUtilty.ConvertData<int>(id));
+			}
+		}
+		return list;
+	}
+
+	public void AddTool(int toolId, int amount)
+	{
+		MyToolInfo tool;
+		if (toolList.TryGetValue(toolId, out tool))
+		{
+			tool.ToolAmount += amount;
+		}
+		else
+		{
+			toolList.Add(toolId, new MyToolInfo(toolId, amount));
+		}
+	}
+
+	/// <summary>
+	/// A tool used up leaves the warehouse.
+	/// </summary>
+	public void RemoveToolFromWareHouse(int toolId, int amount)
+	{
+		MyToolInfo tool;
+		if (toolList.TryGetValue(toolId, out tool))
+		{
+			tool.ToolAmount -= amount;
+			if (tool.ToolAmount <= 0)
+			{
+				toolList.Remove(toolId);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The stock of a tool; a tool the player has none of gives an entry of amount 0.
+	/// </summary>
+	public MyToolInfo GetMyToolInfoByIDfromWareHouse(int toolId)
+	{
+		MyToolInfo tool;
+		if (toolList.TryGetValue(toolId, out tool))
+		{
+			return tool;
+		}
+		return new MyToolInfo(toolId, 0);
+	}
+
+	public Dictionary<int, MyToolInfo> GetToolList()
+	{
+		return toolList;
+	}
+
+	public int GetOpenedOrgGridAmount()
+	{
+		return wareHouseData != null ? wareHouseData.orgGridNum : 0;
+	}
+
+	public List<int> GetOrganismIdsInArena()
+	{
+		return orgIdsInArena;
+	}
+
+	public List<int> GetOrganismIdsInTerritory()
+	{
+		return orgIdsInTerritory;
+	}
+
+	public List<int> GetOrganismIdsInServerBattle()
+	{
+		return orgIdsInServerBattle;
+	}
+
+	public void UseToolInWareHouse(int toolId, int count, Action<object> onFail, Action<object> onSuccess)
+	{
+		throw new NotImplementedException();
+	}
+
+	public void BuyAndUseVipCard(int toolId, Action<object> onFail, Action<object> onSuccess)
+	{
+		throw new NotImplementedException();
+	}
+
+	public void RequestUpdateBattleOrgInfo(string orgIds, Action<object> onFinish, Action<object> onFail)
+	{
+		throw new NotImplementedException();
+	}
+}

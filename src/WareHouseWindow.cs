@@ -1,0 +1,7 @@
+
+/// <summary>
+/// The warehouse window.
+/// </summary>
+public class WareHouseWindow : NGUI_windowBase
+{
+}

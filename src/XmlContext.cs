@@ -1,0 +1,6 @@
+/// <summary>
+/// The context handed to Parser.parse.
+/// </summary>
+public class XmlContext
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the project's MonoBehaviours.
+/// </summary>
+public class pvz_monobase : MonoBehaviour
+{
+}

@@ -1,0 +1,192 @@
+// Stand-in for Unity's engine API, written for this project (not Unity's code): Component, Behaviour,
+// MonoBehaviour (coroutines) and the colliders.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+        // The stand-in's bookkeeping; Instantiate does not copy fields declared here.
+        internal bool m_Awoken;
+        internal bool m_Started;
+        internal bool m_EnableSent;
+
+        public GameObject gameObject { get { return m_GameObject; } }
+        public Transform transform { get { return m_GameObject.transform; } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
+
+        // Whether the component counts as enabled (a Behaviour or a Collider can be switched off).
+        internal virtual bool IsEnabled
+        {
+            get { return true; }
+        }
+
+        // On a live object and enabled: it gets OnEnable, Start and the per-frame messages.
+        internal bool IsLive
+        {
+            get { return !m_Destroyed && (object)m_GameObject != null && m_GameObject.IsAlive && IsEnabled; }
+        }
+
+        internal override string GetName()
+        {
+            return (object)m_GameObject != null ? m_GameObject.name : m_Name;
+        }
+
+        internal override void SetName(string value)
+        {
+            if ((object)m_GameObject != null)
+            {
+                m_GameObject.name = value;
+            }
+        }
+
+        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
+        public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool m_Enabled = true;
+
+        /// <summary>
+        /// A disabled behaviour gets no Start, Update, FixedUpdate or LateUpdate. Switching it on a live object
+        /// calls OnEnable or OnDisable at once.
+        /// </summary>
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                {
+                    return;
+                }
+                m_Enabled = value;
+                if ((object)m_GameObject != null && m_GameObject.IsAlive)
+                {
+                    if (value)
+                    {
+                        SceneRunner.WakeUp(this);
+                    }
+                    else
+                    {
+                        SceneRunner.Disable(this);
+                    }
+                }
+            }
+        }
+
+        internal override bool IsEnabled
+        {
+            get { return m_Enabled; }
+        }
+    }
+
+    /// <summary>
+    /// Base of the game's scripts. The engine calls their message methods by name (Awake, OnEnable, Start, Update,
+    /// ...), private ones and those of base classes included.
+    /// </summary>
+    public class MonoBehaviour : Behaviour
+    {
+        /// <summary>
+        /// Runs the routine up to its first yield now, then goes on each frame after Update: after `yield return
+        /// null` in the next frame, after WaitForSeconds once that much game time has passed, after a WWW in the next
+        /// frame when its request is done. It stops when this object is destroyed or deactivated.
+        /// </summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return SceneRunner.StartCoroutine(this, routine, null);
+        }
+
+        /// <summary>
+        /// Starts this object's coroutine method of that name; only such coroutines can be stopped by name.
+        /// </summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo m = SceneRunner.FindMethod(GetType(), methodName, 0);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            return SceneRunner.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
+
+        /// <summary>
+        /// Stops this object's coroutines that were started by that method name (not those started from an
+        /// IEnumerator, as in Unity).
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_MethodName == methodName);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_Routine == routine);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+
+    public class Collider : Component
+    {
+        bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        internal override bool IsEnabled
+        {
+            get { return m_Enabled; }
+        }
+
+        /// <summary>
+        /// The world-space box around the collider.
+        /// </summary>
+        public virtual Bounds bounds
+        {
+            get { return new Bounds(transform.position, Vector3.zero); }
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+                Vector3 max = -min;
+                for (int corner = 0; corner < 8; corner++)
+                {
+                    Vector3 local = center + Vector3.Scale(size * 0.5f, new Vector3((corner & 1) == 0 ? -1 : 1, (corner & 2) == 0 ? -1 : 1, (corner & 4) == 0 ? -1 : 1));
+                    Vector3 p = transform.TransformPoint(local);
+                    min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
+                    max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+                }
+                return new Bounds((min + max) * 0.5f, max - min);
+            }
+        }
+    }
+}

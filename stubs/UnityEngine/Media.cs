@@ -1,0 +1,293 @@
+// Stand-in for Unity's engine API, written for this project (not Unity's code): textures, materials, text
+// assets, audio (silent: only the timing is kept) and the legacy Animation component (clip times only).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        internal int m_Width;
+        internal int m_Height;
+
+        public int width { get { return m_Width; } }
+        public int height { get { return m_Height; } }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            m_Width = width;
+            m_Height = height;
+        }
+
+        /// <summary>
+        /// The pixels, row by row from the bottom; the stand-in keeps no image data, so they are all clear.
+        /// </summary>
+        public Color[] GetPixels()
+        {
+            return new Color[m_Width * m_Height];
+        }
+    }
+
+    public class Material : Object
+    {
+        public Material(string contents)
+        {
+            // The stand-in draws nothing, so the shader source is not kept.
+        }
+
+        /// <summary>
+        /// A copy of source, with its texture.
+        /// </summary>
+        public Material(Material source)
+        {
+            m_Name = source.m_Name;
+            mainTexture = source.mainTexture;
+        }
+
+        public Texture mainTexture { get; set; }
+    }
+
+    public class TextAsset : Object
+    {
+        internal string m_Text;
+
+        public string text { get { return m_Text; } }
+    }
+
+    public class AudioClip : Object
+    {
+        internal float m_Length;
+
+        /// <summary>
+        /// Length in seconds (0 for a blank placeholder).
+        /// </summary>
+        public float length { get { return m_Length; } }
+    }
+
+    /// <summary>
+    /// Plays nothing; it keeps the settings and reports isPlaying for the clip's length in game time.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        [NonSerialized] bool m_Playing;
+        [NonSerialized] double m_PlayStart;
+        [NonSerialized] double m_OneShotEnd;
+
+        public AudioClip clip { get; set; }
+        public bool mute { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+
+        public bool isPlaying
+        {
+            get
+            {
+                double now = SceneRunner.Now;
+                bool clipPlays = m_Playing && (object)clip != null && (loop || now < m_PlayStart + clip.length);
+                return clipPlays || now < m_OneShotEnd;
+            }
+        }
+
+        public void Play()
+        {
+            m_Playing = true;
+            m_PlayStart = SceneRunner.Now;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            if ((object)clip != null)
+            {
+                m_OneShotEnd = Math.Max(m_OneShotEnd, SceneRunner.Now + clip.length);
+            }
+        }
+
+        public void Stop()
+        {
+            m_Playing = false;
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        /// <summary>
+        /// The master volume of all sound.
+        /// </summary>
+        public static float volume { get; set; } = 1f;
+    }
+
+    public class AnimationClip : Object
+    {
+        internal float m_Length;
+        internal bool m_Loop;
+
+        public float length { get { return m_Length; } }
+    }
+
+    public class AnimationState
+    {
+        internal readonly AnimationClip m_Clip;
+        internal bool m_Playing;
+
+        internal AnimationState(AnimationClip clip)
+        {
+            m_Clip = clip;
+        }
+
+        /// <summary>
+        /// Seconds into the clip; advances by Time.deltaTime each frame while the clip plays.
+        /// </summary>
+        public float time { get; set; }
+        public float length { get { return m_Clip.length; } }
+        public string name { get { return m_Clip.name; } }
+
+        internal void Stop()
+        {
+            m_Playing = false;
+            time = 0f;
+        }
+    }
+
+    /// <summary>
+    /// Unity's legacy animation player, keeping time only: a playing clip's state advances by Time.deltaTime each
+    /// frame (after the coroutines, before LateUpdate) while the component is enabled on an active object. A looping
+    /// clip wraps; any other stops at its end and rewinds to 0, as Unity's WrapMode.Once does.
+    /// </summary>
+    public class Animation : Behaviour
+    {
+        /// <summary>
+        /// The clips, settable from a prefab layout: space-separated entries "name:lengthInSeconds", with ":loop"
+        /// added for a looping clip, e.g. clipList="shine:1.0:loop getIncome:1.5".
+        /// </summary>
+        public string clipList;
+
+        [NonSerialized] Dictionary<string, AnimationState> m_States;
+        [NonSerialized] string m_ParsedClipList;
+
+        Dictionary<string, AnimationState> States
+        {
+            get
+            {
+                if (m_States == null || m_ParsedClipList != clipList)
+                {
+                    m_States = new Dictionary<string, AnimationState>();
+                    m_ParsedClipList = clipList;
+                    foreach (string entry in (clipList ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string[] parts = entry.Split(':');
+                        AnimationClip clip = new AnimationClip();
+                        clip.m_Name = parts[0];
+                        clip.m_Length = parts.Length > 1 ? float.Parse(parts[1], CultureInfo.InvariantCulture) : 0f;
+                        clip.m_Loop = parts.Length > 2 && parts[2] == "loop";
+                        m_States[clip.m_Name] = new AnimationState(clip);
+                    }
+                }
+                return m_States;
+            }
+        }
+
+        /// <summary>
+        /// The state of the clip of that name, or null.
+        /// </summary>
+        public AnimationState this[string name]
+        {
+            get { return States.TryGetValue(name, out AnimationState state) ? state : null; }
+        }
+
+        public AnimationClip GetClip(string name)
+        {
+            AnimationState state = this[name];
+            return state == null ? null : state.m_Clip;
+        }
+
+        public bool isPlaying
+        {
+            get
+            {
+                foreach (AnimationState state in States.Values)
+                {
+                    if (state.m_Playing)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
+
+        public bool IsPlaying(string name)
+        {
+            AnimationState state = this[name];
+            return state != null && state.m_Playing;
+        }
+
+        /// <summary>
+        /// Plays the clip and stops the others. A clip that is already playing goes on without rewinding.
+        /// </summary>
+        public bool Play(string animation)
+        {
+            AnimationState state = this[animation];
+            if (state == null)
+            {
+                Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
+                return false;
+            }
+            foreach (AnimationState other in States.Values)
+            {
+                if (other != state)
+                {
+                    other.Stop();
+                }
+            }
+            state.m_Playing = true;
+            return true;
+        }
+
+        /// <summary>
+        /// Stops the clip and rewinds it.
+        /// </summary>
+        public void Stop(string name)
+        {
+            AnimationState state = this[name];
+            if (state != null)
+            {
+                state.Stop();
+            }
+        }
+
+        public void Stop()
+        {
+            foreach (AnimationState state in States.Values)
+            {
+                state.Stop();
+            }
+        }
+
+        internal void Advance(float deltaTime)
+        {
+            foreach (AnimationState state in States.Values)
+            {
+                if (!state.m_Playing)
+                {
+                    continue;
+                }
+                state.time += deltaTime;
+                if (state.time >= state.length)
+                {
+                    if (state.m_Clip.m_Loop)
+                    {
+                        state.time = state.length > 0f ? state.time % state.length : 0f;
+                    }
+                    else
+                    {
+                        state.Stop();
+                    }
+                }
+            }
+        }
+    }
+}
