@@ -12,6 +12,7 @@ public class WareHouseManager : IDisposable, ManagerInterface
 {
 	private Dictionary<int, MyToolInfo> toolList = new Dictionary<int, MyToolInfo>();
 	private WareHouseData wareHouseData;
+	private List<OrganismsInfo> organismList = new List<OrganismsInfo>();
 	private List<int> orgIdsInArena;
 	private List<int> orgIdsInTerritory;
 	private List<int> orgIdsInServerBattle;
@@ -74,9 +75,38 @@ public class WareHouseManager : IDisposable, ManagerInterface
 				}
 			}
 		}
+		organismList.Clear();
+		if (data.organisms != null)
+		{
+			foreach (WareHouseOrg org in data.organisms)
+			{
+				organismList.Add(CreateOrganismsInfo(org.orgInfo));
+			}
+		}
 		orgIdsInArena = ParseIds(data.orgInArena);
 		orgIdsInTerritory = ParseIds(data.orgInTerritory);
 		orgIdsInServerBattle = ParseIds(data.orgInServerbattle);
+	}
+
+	private OrganismsInfo CreateOrganismsInfo(WareHouseOrgInfo orgInfo)
+	{
+		OrganismsInfo org = new OrganismsInfo();
+		org.Id = UnityUtilty.ConvertData<int>(orgInfo.id);
+		org.Pid = UnityUtilty.ConvertData<int>(orgInfo.pid);
+		org.QualityId = UnityUtilty.ConvertData<int>(orgInfo.qualityId);
+		org.GardenID = orgInfo.gradenId;
+		org.Grade = UnityUtilty.ConvertData<int>(orgInfo.grade);
+		org.Hp = orgInfo.hp;
+		org.HpMax = orgInfo.hpMax;
+		return org;
+	}
+
+	/// <summary>
+	/// The player's plants, in the order the server sent them.
+	/// </summary>
+	public List<OrganismsInfo> GetOrganismList()
+	{
+		return organismList;
 	}
 
 	private List<int> ParseIds(string ids)

@@ -14,45 +14,29 @@ namespace UnityEngine
         internal bool m_Started;
         internal bool m_EnableSent;
 
-        public GameObject gameObject { get { return m_GameObject; } }
-        public Transform transform { get { return m_GameObject.transform; } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
+        public GameObject gameObject => m_GameObject;
+        public Transform transform => m_GameObject.transform;
+        public Collider collider => GetComponent<Collider>();
+        public AudioSource audio => GetComponent<AudioSource>();
+        public Animation animation => GetComponent<Animation>();
 
         // Whether the component counts as enabled (a Behaviour or a Collider can be switched off).
-        internal virtual bool IsEnabled
-        {
-            get { return true; }
-        }
+        internal virtual bool IsEnabled => true;
 
         // On a live object and enabled: it gets OnEnable, Start and the per-frame messages.
-        internal bool IsLive
-        {
-            get { return !m_Destroyed && (object)m_GameObject != null && m_GameObject.IsAlive && IsEnabled; }
-        }
+        internal bool IsLive => !m_Destroyed && (object)m_GameObject != null && m_GameObject.IsAlive && IsEnabled;
 
-        internal override string GetName()
-        {
-            return (object)m_GameObject != null ? m_GameObject.name : m_Name;
-        }
+        internal override string GetName() => m_GameObject.name;
+        internal override void SetName(string value) => m_GameObject.name = value;
 
-        internal override void SetName(string value)
-        {
-            if ((object)m_GameObject != null)
-            {
-                m_GameObject.name = value;
-            }
-        }
-
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
+        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => m_GameObject.GetComponent<T>();
+        public T[] GetComponents<T>() where T : Component => m_GameObject.GetComponents<T>();
+        public T GetComponentInChildren<T>() where T : Component => m_GameObject.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>() where T : Component => m_GameObject.GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
+        public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -65,32 +49,20 @@ namespace UnityEngine
         /// </summary>
         public bool enabled
         {
-            get { return m_Enabled; }
+            get => m_Enabled;
             set
             {
                 if (m_Enabled == value)
-                {
                     return;
-                }
                 m_Enabled = value;
-                if ((object)m_GameObject != null && m_GameObject.IsAlive)
-                {
-                    if (value)
-                    {
-                        SceneRunner.WakeUp(this);
-                    }
-                    else
-                    {
-                        SceneRunner.Disable(this);
-                    }
-                }
+                if ((object)m_GameObject != null && m_GameObject.IsAlive && value)
+                    SceneRunner.WakeUp(this);
+                else if ((object)m_GameObject != null && m_GameObject.IsAlive)
+                    SceneRunner.Disable(this);
             }
         }
 
-        internal override bool IsEnabled
-        {
-            get { return m_Enabled; }
-        }
+        internal override bool IsEnabled => m_Enabled;
     }
 
     /// <summary>
@@ -102,12 +74,9 @@ namespace UnityEngine
         /// <summary>
         /// Runs the routine up to its first yield now, then goes on each frame after Update: after `yield return
         /// null` in the next frame, after WaitForSeconds once that much game time has passed, after a WWW in the next
-        /// frame when its request is done. It stops when this object is destroyed or deactivated.
+        /// frame (which waits for the reply). It stops when this object is destroyed or deactivated.
         /// </summary>
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return SceneRunner.StartCoroutine(this, routine, null);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => SceneRunner.StartCoroutine(this, routine, null);
 
         /// <summary>
         /// Starts this object's coroutine method of that name; only such coroutines can be stopped by name.
@@ -127,44 +96,21 @@ namespace UnityEngine
         /// Stops this object's coroutines that were started by that method name (not those started from an
         /// IEnumerator, as in Unity).
         /// </summary>
-        public void StopCoroutine(string methodName)
-        {
-            SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_MethodName == methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_Routine == routine);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
+        public void StopCoroutine(string methodName) => SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_MethodName == methodName);
+        public void StopCoroutine(IEnumerator routine) => SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_Routine == routine);
+        public static void print(object message) => Debug.Log(message);
     }
 
     public class Collider : Component
     {
-        bool m_Enabled = true;
+        public bool enabled { get; set; } = true;
 
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        internal override bool IsEnabled
-        {
-            get { return m_Enabled; }
-        }
+        internal override bool IsEnabled => enabled;
 
         /// <summary>
         /// The world-space box around the collider.
         /// </summary>
-        public virtual Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
-        }
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
     public class BoxCollider : Collider

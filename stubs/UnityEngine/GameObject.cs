@@ -2,6 +2,7 @@
 // scene hierarchy that holds components.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,14 +25,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, bool inScene)
         {
             m_Name = name;
@@ -44,11 +37,11 @@ namespace UnityEngine
             }
         }
 
-        public Transform transform { get { return m_Transform; } }
-        public GameObject gameObject { get { return this; } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Transform transform => m_Transform;
+        public GameObject gameObject => this;
+        public Collider collider => GetComponent<Collider>();
         public int layer { get; set; }
-        public bool activeSelf { get { return m_ActiveSelf; } }
+        public bool activeSelf => m_ActiveSelf;
 
         public bool activeInHierarchy
         {
@@ -56,10 +49,7 @@ namespace UnityEngine
         }
 
         // In the scene, not destroyed and active with all its parents: its components can get messages.
-        internal bool IsAlive
-        {
-            get { return !m_Destroyed && m_InScene && activeInHierarchy; }
-        }
+        internal bool IsAlive => !m_Destroyed && m_InScene && activeInHierarchy;
 
         internal void Attach(Component c)
         {
@@ -82,66 +72,24 @@ namespace UnityEngine
             SceneRunner.AliveChanged(this, wasAlive);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public T GetComponent<T>() where T : Component
-        {
-            return (T)GetComponent(typeof(T));
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return m_Components.FindAll(type.IsInstanceOfType).ToArray();
-        }
-
-        public T[] GetComponents<T>() where T : Component
-        {
-            return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c);
-        }
+        public Component GetComponent(Type type) => m_Components.Find(type.IsInstanceOfType);
+        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+        public Component[] GetComponents(Type type) => m_Components.FindAll(type.IsInstanceOfType).ToArray();
+        public T[] GetComponents<T>() where T : Component => m_Components.OfType<T>().ToArray();
 
         /// <summary>
         /// The first component of type T on this object or its children, depth first, on active objects only.
         /// </summary>
         public T GetComponentInChildren<T>() where T : Component
         {
-            return (T)FindInChildren(this, typeof(T));
-        }
-
-        static Component FindInChildren(GameObject go, Type type)
-        {
-            if (!go.activeInHierarchy)
-            {
-                return null;
-            }
-            Component found = go.GetComponent(type);
-            foreach (Transform child in go.m_Transform.m_Children)
-            {
-                if ((object)found != null)
-                {
-                    break;
-                }
-                found = FindInChildren(child.gameObject, type);
-            }
-            return found;
+            T[] found = GetComponentsInChildren<T>(false);
+            return found.Length > 0 ? found[0] : null;
         }
 
         /// <summary>
         /// All components of type T on this object and its children, depth first, on active objects only.
         /// </summary>
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            return GetComponentsInChildren<T>(false);
-        }
+        public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
@@ -152,27 +100,14 @@ namespace UnityEngine
 
         static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
         {
-            if (!includeInactive && !go.activeInHierarchy)
+            if (includeInactive || go.activeInHierarchy)
             {
-                return;
-            }
-            foreach (Component c in go.m_Components)
-            {
-                if (c is T t)
-                {
-                    found.Add(t);
-                }
-            }
-            foreach (Transform child in go.m_Transform.m_Children)
-            {
-                CollectInChildren(child.gameObject, includeInactive, found);
+                found.AddRange(go.m_Components.OfType<T>());
+                go.m_Transform.m_Children.ForEach(child => CollectInChildren(child.gameObject, includeInactive, found));
             }
         }
 
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         /// <summary>
         /// Adds a new component; on a live object it gets Awake and OnEnable at once.
@@ -186,9 +121,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
             if (IsAlive)
-            {
                 SceneRunner.WakeUp(c);
-            }
             return c;
         }
 
@@ -198,35 +131,17 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Find(string name)
         {
-            for (int i = SceneRunner.s_Roots.Count - 1; i >= 0; i--)
-            {
-                GameObject found = FindActive(SceneRunner.s_Roots[i], name);
-                if ((object)found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
+            return FindActive(SceneRunner.s_Roots, name);
         }
 
-        static GameObject FindActive(GameObject go, string name)
+        static GameObject FindActive(List<GameObject> objects, string name)
         {
-            if (!go.m_ActiveSelf)
+            for (int i = objects.Count - 1; i >= 0; i--)
             {
-                return null;
-            }
-            if (go.m_Name == name)
-            {
-                return go;
-            }
-            List<Transform> children = go.m_Transform.m_Children;
-            for (int i = children.Count - 1; i >= 0; i--)
-            {
-                GameObject found = FindActive(children[i].gameObject, name);
+                GameObject go = objects[i];
+                GameObject found = !go.m_ActiveSelf ? null : go.m_Name == name ? go : FindActive(go.m_Transform.m_Children.ConvertAll(t => t.gameObject), name);
                 if ((object)found != null)
-                {
                     return found;
-                }
             }
             return null;
         }
@@ -235,28 +150,15 @@ namespace UnityEngine
         /// Calls the method of that name on every MonoBehaviour of this object (private ones included); objects
         /// without such a method are skipped.
         /// </summary>
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, false);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, true);
-        }
+        public void SendMessage(string methodName) => SendMessage(methodName, null, false);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, true);
 
         void SendMessage(string methodName, object value, bool hasValue)
         {
-            if (m_Destroyed)
+            foreach (MonoBehaviour b in m_Components.OfType<MonoBehaviour>().ToArray())
             {
-                return;
-            }
-            foreach (Component c in m_Components.ToArray())
-            {
-                if (c is MonoBehaviour mb)
-                {
-                    SceneRunner.Send(mb, methodName, value, hasValue);
-                }
+                if (!m_Destroyed)
+                    SceneRunner.Send(b, methodName, value, hasValue);
             }
         }
     }

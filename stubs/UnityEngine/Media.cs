@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -11,24 +12,34 @@ namespace UnityEngine
         internal int m_Width;
         internal int m_Height;
 
-        public int width { get { return m_Width; } }
-        public int height { get { return m_Height; } }
+        public int width => m_Width;
+        public int height => m_Height;
     }
 
     public class Texture2D : Texture
     {
+        Color[] m_Pixels;
+
+        /// <summary>
+        /// A texture of that size, all pixels clear.
+        /// </summary>
         public Texture2D(int width, int height)
         {
             m_Width = width;
             m_Height = height;
+            m_Pixels = new Color[width * height];
         }
 
         /// <summary>
-        /// The pixels, row by row from the bottom; the stand-in keeps no image data, so they are all clear.
+        /// The pixels, row by row from the bottom (a loaded image's are not decoded: they stay clear).
         /// </summary>
-        public Color[] GetPixels()
+        public Color[] GetPixels() => (Color[])m_Pixels.Clone();
+
+        public void SetPixels(Color[] colors)
         {
-            return new Color[m_Width * m_Height];
+            if (colors.Length != m_Pixels.Length)
+                throw new ArgumentException("SetPixels: " + colors.Length + " colours for " + m_Pixels.Length + " pixels");
+            m_Pixels = (Color[])colors.Clone();
         }
     }
 
@@ -55,7 +66,7 @@ namespace UnityEngine
     {
         internal string m_Text;
 
-        public string text { get { return m_Text; } }
+        public string text => m_Text;
     }
 
     public class AudioClip : Object
@@ -65,7 +76,7 @@ namespace UnityEngine
         /// <summary>
         /// Length in seconds (0 for a blank placeholder).
         /// </summary>
-        public float length { get { return m_Length; } }
+        public float length => m_Length;
     }
 
     /// <summary>
@@ -101,15 +112,10 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             if ((object)clip != null)
-            {
                 m_OneShotEnd = Math.Max(m_OneShotEnd, SceneRunner.Now + clip.length);
-            }
         }
 
-        public void Stop()
-        {
-            m_Playing = false;
-        }
+        public void Stop() => m_Playing = false;
     }
 
     public class AudioListener : Behaviour
@@ -125,7 +131,7 @@ namespace UnityEngine
         internal float m_Length;
         internal bool m_Loop;
 
-        public float length { get { return m_Length; } }
+        public float length => m_Length;
     }
 
     public class AnimationState
@@ -142,8 +148,8 @@ namespace UnityEngine
         /// Seconds into the clip; advances by Time.deltaTime each frame while the clip plays.
         /// </summary>
         public float time { get; set; }
-        public float length { get { return m_Clip.length; } }
-        public string name { get { return m_Clip.name; } }
+        public float length => m_Clip.length;
+        public string name => m_Clip.name;
 
         internal void Stop()
         {
@@ -193,37 +199,10 @@ namespace UnityEngine
         /// <summary>
         /// The state of the clip of that name, or null.
         /// </summary>
-        public AnimationState this[string name]
-        {
-            get { return States.TryGetValue(name, out AnimationState state) ? state : null; }
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state = this[name];
-            return state == null ? null : state.m_Clip;
-        }
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState state in States.Values)
-                {
-                    if (state.m_Playing)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
-        public bool IsPlaying(string name)
-        {
-            AnimationState state = this[name];
-            return state != null && state.m_Playing;
-        }
+        public AnimationState this[string name] => States.TryGetValue(name, out AnimationState state) ? state : null;
+        public AnimationClip GetClip(string name) => this[name]?.m_Clip;
+        public bool isPlaying => States.Values.Any(state => state.m_Playing);
+        public bool IsPlaying(string name) => this[name]?.m_Playing == true;
 
         /// <summary>
         /// Plays the clip and stops the others. A clip that is already playing goes on without rewinding.
@@ -239,9 +218,7 @@ namespace UnityEngine
             foreach (AnimationState other in States.Values)
             {
                 if (other != state)
-                {
                     other.Stop();
-                }
             }
             state.m_Playing = true;
             return true;
@@ -250,43 +227,20 @@ namespace UnityEngine
         /// <summary>
         /// Stops the clip and rewinds it.
         /// </summary>
-        public void Stop(string name)
-        {
-            AnimationState state = this[name];
-            if (state != null)
-            {
-                state.Stop();
-            }
-        }
-
-        public void Stop()
-        {
-            foreach (AnimationState state in States.Values)
-            {
-                state.Stop();
-            }
-        }
+        public void Stop(string name) => this[name]?.Stop();
+        public void Stop() => States.Values.ToList().ForEach(state => state.Stop());
 
         internal void Advance(float deltaTime)
         {
             foreach (AnimationState state in States.Values)
             {
                 if (!state.m_Playing)
-                {
                     continue;
-                }
                 state.time += deltaTime;
-                if (state.time >= state.length)
-                {
-                    if (state.m_Clip.m_Loop)
-                    {
-                        state.time = state.length > 0f ? state.time % state.length : 0f;
-                    }
-                    else
-                    {
-                        state.Stop();
-                    }
-                }
+                if (state.time >= state.length && state.m_Clip.m_Loop)
+                    state.time = state.length > 0f ? state.time % state.length : 0f;
+                else if (state.time >= state.length)
+                    state.Stop();
             }
         }
     }

@@ -22,15 +22,8 @@ namespace UnityEngine
             set { SetName(value); }
         }
 
-        internal virtual string GetName()
-        {
-            return m_Name;
-        }
-
-        internal virtual void SetName(string value)
-        {
-            m_Name = value;
-        }
+        internal virtual string GetName() => m_Name;
+        internal virtual void SetName(string value) => m_Name = value;
 
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object x, Object y)
@@ -44,25 +37,10 @@ namespace UnityEngine
             return ReferenceEquals(x, y);
         }
 
-        public static bool operator !=(Object x, Object y)
-        {
-            return !(x == y);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Object o ? this == o : other == null && m_Destroyed;
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
+        public static bool operator !=(Object x, Object y) => !(x == y);
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && m_Destroyed;
+        public override int GetHashCode() => base.GetHashCode();
+        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         /// <summary>
         /// Copies a GameObject with its children and components (or a component's GameObject, returning the copied
@@ -72,9 +50,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             if ((object)original == null)
-            {
                 throw new ArgumentException("The Object you want to instantiate is null.");
-            }
             GameObject go = original as GameObject ?? (original as Component)?.gameObject;
             if ((object)go == null)
             {
@@ -107,23 +83,15 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if ((object)obj != null)
-            {
                 SceneRunner.QueueDestroy(obj, t);
-            }
         }
 
-        public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
 
         /// <summary>
         /// Destroys the object at once.
         /// </summary>
-        public static void DestroyImmediate(Object obj)
-        {
-            SceneRunner.DestroyNow(obj);
-        }
+        public static void DestroyImmediate(Object obj) => SceneRunner.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -137,35 +105,15 @@ namespace UnityEngine
         {
             foreach (GameObject root in SceneRunner.s_Roots.ToArray())
             {
-                Object found = FindOfType(root, type);
-                if ((object)found != null)
-                {
-                    return found;
-                }
+                if (!root.m_ActiveSelf)
+                    continue;
+                if (type.IsInstanceOfType(root))
+                    return root;
+                Component[] found = Array.FindAll(root.GetComponentsInChildren<Component>(), type.IsInstanceOfType);
+                if (found.Length > 0)
+                    return found[0];
             }
             return null;
-        }
-
-        static Object FindOfType(GameObject go, Type type)
-        {
-            if (!go.m_ActiveSelf)
-            {
-                return null;
-            }
-            if (type.IsInstanceOfType(go))
-            {
-                return go;
-            }
-            Object found = go.GetComponent(type);
-            foreach (Transform child in go.transform.m_Children)
-            {
-                if ((object)found != null)
-                {
-                    break;
-                }
-                found = FindOfType(child.gameObject, type);
-            }
-            return found;
         }
 
         // Copies the tree under original (not in the scene yet), copies the components' fields with references into
@@ -176,16 +124,11 @@ namespace UnityEngine
             List<Component> sources = new List<Component>();
             GameObject copy = CopyObject(original, map, sources);
             copy.m_Name = original.m_Name + "(Clone)";
-            foreach (Component source in sources)
-            {
-                CopyFields(source, (Component)map[source], map);
-            }
+            sources.ForEach(source => CopyFields(source, (Component)map[source], map));
             SceneRunner.SetScene(copy, true);
             SceneRunner.s_Roots.Add(copy);
             if (copy.IsAlive)
-            {
                 SceneRunner.Activate(copy);
-            }
             return map;
         }
 
@@ -231,9 +174,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false))
-                    {
                         f.SetValue(copy, CopyValue(f.GetValue(source), f.GetValue(copy), map));
-                    }
                 }
             }
         }
@@ -241,20 +182,14 @@ namespace UnityEngine
         static object CopyValue(object value, object fresh, Dictionary<Object, Object> map)
         {
             if (value == null || value is Delegate)
-            {
                 return null;
-            }
             if (value is Object || value is string || value.GetType().IsValueType)
-            {
                 return Remap(value, map);
-            }
             if (value is Array array && array.Rank == 1)
             {
                 Array newArray = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
                 for (int i = 0; i < array.Length; i++)
-                {
                     newArray.SetValue(Remap(array.GetValue(i), map), i);
-                }
                 return newArray;
             }
             Type type = value.GetType();
@@ -262,17 +197,12 @@ namespace UnityEngine
             {
                 IList newList = (IList)Activator.CreateInstance(type);
                 foreach (object item in (IList)value)
-                {
                     newList.Add(Remap(item, map));
-                }
                 return newList;
             }
             return fresh ?? value;
         }
 
-        static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            return value is Object o && map.TryGetValue(o, out Object copy) ? copy : value;
-        }
+        static object Remap(object value, Dictionary<Object, Object> map) => value is Object o && map.TryGetValue(o, out Object copy) ? copy : value;
     }
 }

@@ -23,9 +23,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             if (s_Cache.TryGetValue(path, out Object cached) && cached != null)
-            {
                 return cached;
-            }
             foreach (string extension in s_Extensions)
             {
                 string file = Path.Combine(SceneRunner.ResourcesPath, path + extension);
@@ -44,10 +42,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void Clear()
-        {
-            s_Cache.Clear();
-        }
+        internal static void Clear() => s_Cache.Clear();
 
         static Object LoadFile(string file, string extension)
         {
@@ -55,21 +50,14 @@ namespace UnityEngine
             switch (extension)
             {
                 case ".prefab":
-                    if (data.Length == 0)
-                    {
-                        return new GameObject("", false);
-                    }
-                    return PrefabReader.Read(file);
+                    return data.Length == 0 ? new GameObject("", false) : PrefabReader.Read(file);
                 case ".png":
                     // Width and height are read from the PNG header; the pixels are not decoded.
-                    if (data.Length < 24)
-                    {
-                        return new Texture2D(1, 1);
-                    }
-                    return new Texture2D(BigEndian(data, 16), BigEndian(data, 20));
+                    return data.Length < 24 ? new Texture2D(1, 1) : new Texture2D(BigEndian(data, 16), BigEndian(data, 20));
                 case ".wav":
+                    // Length from a canonical 44-byte PCM header: data size over bytes per second; blank: 0.
                     AudioClip clip = new AudioClip();
-                    clip.m_Length = WavLength(data);
+                    clip.m_Length = data.Length < 44 ? 0f : BitConverter.ToInt32(data, 40) / (float)BitConverter.ToInt32(data, 28);
                     return clip;
                 default:
                     TextAsset text = new TextAsset();
@@ -78,29 +66,7 @@ namespace UnityEngine
             }
         }
 
-        static int BigEndian(byte[] data, int at)
-        {
-            return (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
-        }
-
-        // Seconds of sound in a RIFF wave file: the data chunk's size over the format's bytes per second.
-        static float WavLength(byte[] data)
-        {
-            int bytesPerSecond = 0;
-            for (int at = 12; at + 8 <= data.Length; at += 8 + BitConverter.ToInt32(data, at + 4))
-            {
-                string id = System.Text.Encoding.ASCII.GetString(data, at, 4);
-                if (id == "fmt " && at + 16 <= data.Length)
-                {
-                    bytesPerSecond = BitConverter.ToInt32(data, at + 16);
-                }
-                else if (id == "data" && bytesPerSecond > 0)
-                {
-                    return BitConverter.ToInt32(data, at + 4) / (float)bytesPerSecond;
-                }
-            }
-            return 0f;
-        }
+        static int BigEndian(byte[] data, int at) => (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
     }
 
     /// <summary>
@@ -131,9 +97,7 @@ namespace UnityEngine
                 {
                     string member = attribute.Name.LocalName;
                     if (member != "name" && member != "components" && member != "active")
-                    {
                         Set(pair.Key, member, attribute.Value, byName, file);
-                    }
                 }
             }
             return asset;
@@ -142,9 +106,7 @@ namespace UnityEngine
         static GameObject Build(XElement element, Transform parent, List<KeyValuePair<GameObject, XElement>> objects, Dictionary<string, GameObject> byName, string file)
         {
             if (element.Name.LocalName != "GameObject")
-            {
                 throw new FormatException(file + ": unexpected element <" + element.Name.LocalName + ">");
-            }
             GameObject go = new GameObject((string)element.Attribute("name") ?? "GameObject", false);
             if ((object)parent != null)
             {
@@ -157,23 +119,13 @@ namespace UnityEngine
             {
                 Type type = FindType(typeName);
                 if (type == null)
-                {
                     throw new FormatException(file + ": no component type named '" + typeName + "'");
-                }
                 if (type != typeof(Transform))
-                {
                     go.AddComponent(type);
-                }
             }
-            XAttribute active = element.Attribute("active");
-            if (active != null)
-            {
-                go.m_ActiveSelf = bool.Parse(active.Value);
-            }
+            go.m_ActiveSelf = !(element.Attribute("active") is XAttribute active) || bool.Parse(active.Value);
             foreach (XElement child in element.Elements())
-            {
                 Build(child, go.transform, objects, byName, file);
-            }
             return go;
         }
 
@@ -189,9 +141,7 @@ namespace UnityEngine
             foreach (Component c in go.m_Components)
             {
                 if (typeName != null && !IsNamed(c.GetType(), typeName))
-                {
                     continue;
-                }
                 // The most derived declaration first, so a field that hides an inherited member (a UILabel "name") wins.
                 for (Type t = c.GetType(); t != null; t = t.BaseType)
                 {
@@ -218,9 +168,7 @@ namespace UnityEngine
             for (; type != null; type = type.BaseType)
             {
                 if (type.Name == name)
-                {
                     return true;
-                }
             }
             return false;
         }
@@ -230,47 +178,33 @@ namespace UnityEngine
             try
             {
                 if (type == typeof(string))
-                {
                     return text;
-                }
                 if (typeof(Object).IsAssignableFrom(type))
-                {
                     return Reference(text.Trim(), type, byName);
-                }
                 if (type.IsArray)
                 {
                     string[] parts = Split(text);
                     Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
                     for (int i = 0; i < parts.Length; i++)
-                    {
                         array.SetValue(Convert(parts[i], type.GetElementType(), byName, file, member), i);
-                    }
                     return array;
                 }
                 if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     IList list = (IList)Activator.CreateInstance(type);
                     foreach (string part in Split(text))
-                    {
                         list.Add(Convert(part, type.GetGenericArguments()[0], byName, file, member));
-                    }
                     return list;
                 }
                 if (type.IsEnum)
-                {
                     return Enum.Parse(type, text.Trim());
-                }
                 if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color))
                 {
                     float[] f = Array.ConvertAll(Split(text), s => float.Parse(s, CultureInfo.InvariantCulture));
                     if (type == typeof(Vector2))
-                    {
                         return new Vector2(f[0], f[1]);
-                    }
                     if (type == typeof(Vector3))
-                    {
                         return new Vector3(f[0], f[1], f[2]);
-                    }
                     return new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1f);
                 }
                 return System.Convert.ChangeType(text.Trim(), type, CultureInfo.InvariantCulture);
@@ -284,25 +218,16 @@ namespace UnityEngine
         static Object Reference(string name, Type type, Dictionary<string, GameObject> byName)
         {
             if (!byName.TryGetValue(name, out GameObject go))
-            {
                 throw new InvalidOperationException("no object named '" + name + "' in the layout");
-            }
             if (type.IsAssignableFrom(typeof(GameObject)))
-            {
                 return go;
-            }
             Component c = typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : null;
             if ((object)c == null)
-            {
                 throw new InvalidOperationException("'" + name + "' has no " + type.Name);
-            }
             return c;
         }
 
-        static string[] Split(string text)
-        {
-            return text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-        }
+        static string[] Split(string text) => text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 
         /// <summary>
         /// The non-abstract component type of that simple name, from the loaded assemblies that can hold one; when
@@ -319,9 +244,7 @@ namespace UnityEngine
                     type = Search(name);
                 }
                 if (type != null)
-                {
                     s_Types[name] = type;
-                }
             }
             return type;
         }
@@ -332,9 +255,7 @@ namespace UnityEngine
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 if (assembly != engine && Array.TrueForAll(assembly.GetReferencedAssemblies(), r => r.Name != engine.GetName().Name))
-                {
                     continue;
-                }
                 Type[] types;
                 try
                 {
@@ -344,39 +265,28 @@ namespace UnityEngine
                 {
                     types = e.Types;
                 }
-                foreach (Type t in types)
-                {
-                    if (t != null && t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
-                    {
-                        return t;
-                    }
-                }
+                Type found = Array.Find(types, t => t != null && t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                if (found != null)
+                    return found;
             }
             return null;
         }
 
+        // Loads what the entry assembly and the loaded ones reference, directly or through others (the framework's
+        // own left out): under a test runner the entry assembly is the runner's, and the game's references matter.
         static void LoadReferencedAssemblies()
         {
-            Assembly entry = Assembly.GetEntryAssembly();
-            if (entry == null)
-            {
-                return;
-            }
             HashSet<string> seen = new HashSet<string>();
-            Queue<AssemblyName> queue = new Queue<AssemblyName>(entry.GetReferencedAssemblies());
+            Queue<AssemblyName> queue = new Queue<AssemblyName>(Assembly.GetEntryAssembly()?.GetReferencedAssemblies() ?? new AssemblyName[0]);
+            Array.ForEach(AppDomain.CurrentDomain.GetAssemblies(), a => Array.ForEach(a.GetReferencedAssemblies(), queue.Enqueue));
             while (queue.Count > 0)
             {
                 AssemblyName name = queue.Dequeue();
                 if (!seen.Add(name.Name) || name.Name.StartsWith("System") || name.Name.StartsWith("Microsoft") || name.Name == "netstandard")
-                {
                     continue;
-                }
                 try
                 {
-                    foreach (AssemblyName reference in Assembly.Load(name).GetReferencedAssemblies())
-                    {
-                        queue.Enqueue(reference);
-                    }
+                    Array.ForEach(Assembly.Load(name).GetReferencedAssemblies(), queue.Enqueue);
                 }
                 catch (Exception)
                 {

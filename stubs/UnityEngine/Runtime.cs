@@ -15,13 +15,13 @@ namespace UnityEngine
     /// </summary>
     public static class Time
     {
-        public static float deltaTime { get { return SceneRunner.Step; } }
-        public static float fixedDeltaTime { get { return SceneRunner.Step; } }
+        public static float deltaTime => SceneRunner.Step;
+        public static float fixedDeltaTime => SceneRunner.Step;
         /// <summary>Game time at the start of this frame.</summary>
-        public static float time { get { return (float)SceneRunner.Now; } }
-        public static float realtimeSinceStartup { get { return (float)SceneRunner.Now; } }
+        public static float time => (float)SceneRunner.Now;
+        public static float realtimeSinceStartup => (float)SceneRunner.Now;
         /// <summary>Frames started since SceneRunner.Reset.</summary>
-        public static int frameCount { get { return SceneRunner.s_FrameCount; } }
+        public static int frameCount => SceneRunner.s_FrameCount;
     }
 
     /// <summary>
@@ -29,28 +29,10 @@ namespace UnityEngine
     /// </summary>
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Write("", message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write("Warning: ", message);
-        }
-
-        public static void LogError(object message)
-        {
-            Write("Error: ", message);
-        }
-
-        static void Write(string prefix, object message)
-        {
-            if (SceneRunner.Log != null)
-            {
-                SceneRunner.Log.WriteLine(prefix + (message ?? "Null"));
-            }
-        }
+        public static void Log(object message) => Write("", message);
+        public static void LogWarning(object message) => Write("Warning: ", message);
+        public static void LogError(object message) => Write("Error: ", message);
+        static void Write(string prefix, object message) => SceneRunner.Log?.WriteLine(prefix + (message ?? "Null"));
     }
 
     public enum RuntimePlatform
@@ -68,18 +50,18 @@ namespace UnityEngine
         /// <summary>
         /// The host plays the editor's play mode, so the code's editor paths run.
         /// </summary>
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
+        public static RuntimePlatform platform => RuntimePlatform.WindowsEditor;
     }
 
     public static class Screen
     {
-        public static int width { get { return 960; } }
-        public static int height { get { return 640; } }
+        public static int width => 960;
+        public static int height => 640;
     }
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get { return "5f0c8e2a9d7b41c3a6e0b8d2f4c6a8e0b2d4f6a8"; } }
+        public static string deviceUniqueIdentifier => "5f0c8e2a9d7b41c3a6e0b8d2f4c6a8e0b2d4f6a8";
     }
 
     /// <summary>
@@ -121,32 +103,25 @@ namespace UnityEngine
         internal bool Ready()
         {
             if (SceneRunner.s_FrameCount <= m_WaitFrame)
-            {
                 return false;
-            }
             if (m_Wait is WaitForSeconds)
-            {
                 return SceneRunner.Now >= m_WaitUntil - 1e-6;
-            }
             return !(m_Wait is Coroutine other) || other.m_Done;
         }
 
-        internal bool WaitsForWww
-        {
-            get { return !m_Done && m_Wait is WWW; }
-        }
+        internal bool WaitsForWww => !m_Done && m_Wait is WWW;
 
         // Runs the routine to its next yield; a yielded IEnumerator runs nested, to its own end first.
         internal void Step()
         {
             while (!m_Done)
             {
-                if (m_Stack.Count == 0)
+                IEnumerator routine = m_Stack.Count > 0 ? m_Stack.Peek() : null;
+                if (routine == null)
                 {
                     m_Done = true;
                     return;
                 }
-                IEnumerator routine = m_Stack.Peek();
                 bool more;
                 try
                 {
@@ -171,9 +146,7 @@ namespace UnityEngine
                 m_Wait = routine.Current;
                 m_WaitFrame = SceneRunner.s_FrameCount;
                 if (m_Wait is WaitForSeconds seconds)
-                {
                     m_WaitUntil = SceneRunner.Now + seconds.m_Seconds;
-                }
                 return;
             }
         }
@@ -186,20 +159,13 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
 
-        public void AddField(string fieldName, string value)
-        {
-            m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
-        }
+        public void AddField(string fieldName, string value) => m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
+        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>
-    /// One HTTP request, started at once: GET for WWW(url), POST of the form for WWW(url, form). A coroutine that
-    /// yields it goes on in the next frame, waiting for the reply then if need be.
+    /// One HTTP request, started at once: GET for WWW(url), POST of the form for WWW(url, form). The next frame
+    /// waits for the reply at its start, so a coroutine that yields it goes on in the next frame with the reply.
     /// </summary>
     public class WWW
     {
@@ -212,18 +178,17 @@ namespace UnityEngine
         byte[] m_Bytes = new byte[0];
         string m_Error;
 
-        public WWW(string url)
+        public WWW(string url) : this(url, new HttpRequestMessage(HttpMethod.Get, url))
         {
-            this.url = url;
-            m_Task = Fetch(new HttpRequestMessage(HttpMethod.Get, url));
-            SceneRunner.s_PendingWww.Add(this);
         }
 
-        public WWW(string url, WWWForm form)
+        public WWW(string url, WWWForm form) : this(url, new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.m_Fields) })
+        {
+        }
+
+        WWW(string url, HttpRequestMessage request)
         {
             this.url = url;
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
-            request.Content = new FormUrlEncodedContent(form.m_Fields);
             m_Task = Fetch(request);
             SceneRunner.s_PendingWww.Add(this);
         }
@@ -236,9 +201,7 @@ namespace UnityEngine
                 {
                     m_Bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode)
-                    {
                         m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
-                    }
                 }
             }
             catch (Exception e)
@@ -247,25 +210,20 @@ namespace UnityEngine
             }
         }
 
-        internal void Wait()
-        {
-            m_Task.Wait();
-        }
+        internal void Wait() => m_Task.Wait();
 
         public string url { get; private set; }
-
-        public bool isDone { get { return m_Task.IsCompleted; } }
+        public bool isDone => m_Task.IsCompleted;
 
         /// <summary>
         /// Null when the request succeeded; the failure otherwise (transport error or a non-2xx status).
         /// </summary>
-        public string error { get { return isDone ? m_Error : null; } }
-
-        public byte[] bytes { get { return isDone ? m_Bytes : new byte[0]; } }
+        public string error => isDone ? m_Error : null;
+        public byte[] bytes => isDone ? m_Bytes : new byte[0];
 
         /// <summary>
         /// The reply body as UTF-8 text ("" until done).
         /// </summary>
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public string text => Encoding.UTF8.GetString(bytes);
     }
 }

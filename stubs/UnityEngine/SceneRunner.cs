@@ -12,9 +12,9 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>
-    /// Runs the scene frame by frame. Each frame: waiting for the replies to the WWW requests made before it, Start
-    /// for components that have not started (also those that come alive during it), FixedUpdate, Update, coroutines, animations, LateUpdate, the destructions that are
-    /// due, then game time moves on by 0.02 s.
+    /// Runs the scene frame by frame. Each frame: waiting for the replies to the WWW requests made before it,
+    /// Start for components that have not started (also those that come alive during it), FixedUpdate, Update,
+    /// coroutines, animations, LateUpdate, the destructions that are due, then game time moves on by 0.02 s.
     /// </summary>
     public static class SceneRunner
     {
@@ -46,7 +46,7 @@ namespace UnityEngine
         public static string ResourcesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         // Game time at the start of the current frame.
-        internal static double Now => s_FramesDone * (double)Step;
+        internal static double Now => s_FramesDone * 0.02;
 
         /// <summary>
         /// Destroys every scene object at once (with OnDisable and OnDestroy), drops coroutines, pending
@@ -57,10 +57,7 @@ namespace UnityEngine
         {
             for (int pass = 0; pass < 10 && s_Roots.Count > 0; pass++)
             {
-                foreach (GameObject root in s_Roots.ToArray())
-                {
-                    DestroyNow(root);
-                }
+                Array.ForEach(s_Roots.ToArray(), DestroyNow);
             }
             s_Roots.Clear();
             s_Coroutines.Clear();
@@ -83,12 +80,15 @@ namespace UnityEngine
             requests.ForEach(w => w.Wait());
             // Start again for what came alive in a Start, until none is left.
             List<MonoBehaviour> starting;
-            while ((starting = Collect<MonoBehaviour>().FindAll(b => !b.m_Started && b.IsLive)).Count > 0)
+            for (int pass = 0; pass < 100 && (starting = Collect<MonoBehaviour>().FindAll(b => !b.m_Started && b.IsLive)).Count > 0; pass++)
             {
-                foreach (MonoBehaviour b in starting.FindAll(b => !b.m_Started && b.IsLive))
+                foreach (MonoBehaviour b in starting)
                 {
-                    b.m_Started = true;
-                    Send(b, "Start", null, false);
+                    if (!b.m_Started && b.IsLive)
+                    {
+                        b.m_Started = true;
+                        Send(b, "Start", null, false);
+                    }
                 }
             }
             CallStarted("FixedUpdate");
@@ -98,7 +98,7 @@ namespace UnityEngine
             Collect<Animation>().FindAll(a => a.IsLive).ForEach(a => a.Advance(Step));
             CallStarted("LateUpdate");
             List<KeyValuePair<Object, double>> due = s_Destroys.FindAll(d => d.Value <= Now + 1e-6);
-            s_Destroys.RemoveAll(due.Contains);
+            s_Destroys.RemoveAll(d => d.Value <= Now + 1e-6);
             due.ForEach(d => DestroyNow(d.Key));
             s_PendingWww.RemoveAll(requests.Contains);
             s_FramesDone++;
@@ -185,34 +185,25 @@ namespace UnityEngine
         // After a change that may have brought go (and the active objects under it) to life or out of it.
         internal static void AliveChanged(GameObject go, bool wasAlive)
         {
-            bool alive = go.IsAlive;
-            if (alive && !wasAlive)
-            {
+            if (go.IsAlive && !wasAlive)
                 Activate(go);
-            }
-            else if (wasAlive && !alive)
-            {
+            else if (wasAlive && !go.IsAlive)
                 Deactivate(go);
-            }
         }
 
         // go has come alive: Awake and OnEnable for its components, then for its active children.
         internal static void Activate(GameObject go)
         {
+            // Each step checks again, as a message may have deactivated or moved objects.
             foreach (Component c in go.m_Components.ToArray())
             {
-                if (!go.IsAlive)
-                {
-                    return;
-                }
-                WakeUp(c);
+                if (go.IsAlive)
+                    WakeUp(c);
             }
             foreach (Transform child in go.transform.m_Children.ToArray())
             {
                 if (go.IsAlive && child.gameObject.m_ActiveSelf && ReferenceEquals(child.m_Parent, go.transform))
-                {
                     Activate(child.gameObject);
-                }
             }
         }
 
@@ -222,35 +213,24 @@ namespace UnityEngine
             if (!c.m_Awoken)
             {
                 c.m_Awoken = true;
-                if (c is MonoBehaviour awake)
-                {
-                    Send(awake, "Awake", null, false);
-                }
+                Send(c, "Awake");
             }
             if (!c.m_EnableSent && c.IsLive)
             {
                 c.m_EnableSent = true;
-                if (c is MonoBehaviour enable)
-                {
-                    Send(enable, "OnEnable", null, false);
-                }
+                Send(c, "OnEnable");
             }
         }
 
         // go is no longer alive: OnDisable for it and its active children; their coroutines stop.
         static void Deactivate(GameObject go)
         {
-            foreach (Component c in go.m_Components.ToArray())
-            {
-                Disable(c);
-            }
+            Array.ForEach(go.m_Components.ToArray(), Disable);
             StopCoroutines(co => ReferenceEquals(co.m_Owner.m_GameObject, go));
             foreach (Transform child in go.transform.m_Children.ToArray())
             {
                 if (child.gameObject.m_ActiveSelf)
-                {
                     Deactivate(child.gameObject);
-                }
             }
         }
 
@@ -259,17 +239,18 @@ namespace UnityEngine
             if (c.m_EnableSent)
             {
                 c.m_EnableSent = false;
-                if (c is MonoBehaviour b)
-                {
-                    Send(b, "OnDisable", null, false);
-                }
+                Send(c, "OnDisable");
             }
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
+        // An engine message to a component; only MonoBehaviours have them.
+        static void Send(Component c, string message)
         {
-            s_Destroys.Add(new KeyValuePair<Object, double>(obj, Now + delay));
+            if (c is MonoBehaviour b)
+                Send(b, message, null, false);
         }
+
+        internal static void QueueDestroy(Object obj, float delay) => s_Destroys.Add(new KeyValuePair<Object, double>(obj, Now + delay));
 
         // Destroys at once: OnDisable where it was enabled, OnDestroy where it had Awake, then the object is gone
         // (== null) and out of the hierarchy.
@@ -282,20 +263,14 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 if (go.IsAlive)
-                {
                     Deactivate(go);
-                }
                 Kill(go);
                 Transform parent = go.transform.m_Parent;
+                go.transform.m_Parent = null;
                 if ((object)parent != null)
-                {
                     parent.m_Children.Remove(go.transform);
-                    go.transform.m_Parent = null;
-                }
                 else
-                {
                     s_Roots.Remove(go);
-                }
             }
             else if (obj is Transform)
             {
@@ -315,27 +290,17 @@ namespace UnityEngine
 
         static void Kill(GameObject go)
         {
-            foreach (Component c in go.m_Components.ToArray())
-            {
-                Kill(c);
-            }
+            Array.ForEach(go.m_Components.ToArray(), Kill);
             go.m_Destroyed = true;
-            foreach (Transform child in go.transform.m_Children.ToArray())
-            {
-                Kill(child.gameObject);
-            }
+            Array.ForEach(go.transform.m_Children.ToArray(), child => Kill(child.gameObject));
         }
 
         static void Kill(Component c)
         {
             if (c.m_Destroyed)
-            {
                 return;
-            }
-            if (c.m_Awoken && c is MonoBehaviour b)
-            {
-                Send(b, "OnDestroy", null, false);
-            }
+            if (c.m_Awoken)
+                Send(c, "OnDestroy");
             c.m_Destroyed = true;
             StopCoroutines(co => ReferenceEquals(co.m_Owner, c));
         }
@@ -359,13 +324,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(Predicate<Coroutine> match)
         {
-            foreach (Coroutine co in s_Coroutines)
-            {
-                if (match(co))
-                {
-                    co.m_Done = true;
-                }
-            }
+            s_Coroutines.FindAll(match).ForEach(co => co.m_Done = true);
         }
 
         /// <summary>
@@ -378,16 +337,11 @@ namespace UnityEngine
         {
             MethodInfo m = (hasValue ? FindMethod(target.GetType(), name, 1, value) : null) ?? FindMethod(target.GetType(), name, 0);
             if (m == null)
-            {
                 return false;
-            }
             try
             {
-                object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value });
-                if (result is IEnumerator routine)
-                {
+                if (m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine)
                     target.StartCoroutine(routine);
-                }
             }
             catch (TargetInvocationException e)
             {
@@ -401,15 +355,9 @@ namespace UnityEngine
             foreach (MethodInfo m in Methods(type, name))
             {
                 ParameterInfo[] parameters = m.GetParameters();
-                if (parameters.Length != parameterCount)
-                {
-                    continue;
-                }
-                Type p = parameterCount == 1 ? parameters[0].ParameterType : null;
-                if (p == null || (value == null ? !p.IsValueType : p.IsInstanceOfType(value)))
-                {
+                Type p = parameterCount == 1 && parameters.Length == 1 ? parameters[0].ParameterType : null;
+                if (parameters.Length == parameterCount && (p == null || (value == null ? !p.IsValueType : p.IsInstanceOfType(value))))
                     return m;
-                }
             }
             return null;
         }
@@ -421,16 +369,10 @@ namespace UnityEngine
                 List<MethodInfo> list = new List<MethodInfo>();
                 for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (m.Name == name && !m.IsGenericMethodDefinition)
-                        {
-                            list.Add(m);
-                        }
-                    }
+                    list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .Where(m => m.Name == name && !m.IsGenericMethodDefinition));
                 }
-                found = list.ToArray();
-                s_Methods[(type, name)] = found;
+                found = s_Methods[(type, name)] = list.ToArray();
             }
             return found;
         }

@@ -13,10 +13,6 @@ namespace UnityEngine
         internal Quaternion m_LocalRotation = Quaternion.identity;
         internal Vector3 m_LocalScale = Vector3.one;
 
-        internal Transform()
-        {
-        }
-
         /// <summary>
         /// The parent (null for a root). Setting it moves the object in the hierarchy and, as in Unity 4, keeps its
         /// world position, rotation and scale, so the local values change; set those after parenting. An asset put
@@ -28,9 +24,7 @@ namespace UnityEngine
             set
             {
                 if (ReferenceEquals(value, m_Parent))
-                {
                     return;
-                }
                 for (Transform t = value; (object)t != null; t = t.m_Parent)
                 {
                     if (ReferenceEquals(t, this))
@@ -45,13 +39,9 @@ namespace UnityEngine
                 Quaternion worldRotation = rotation;
                 Vector3 worldScale = lossyScale;
                 if ((object)m_Parent != null)
-                {
                     m_Parent.m_Children.Remove(this);
-                }
                 else
-                {
                     SceneRunner.s_Roots.Remove(go);
-                }
                 m_Parent = value;
                 if ((object)value != null)
                 {
@@ -65,9 +55,7 @@ namespace UnityEngine
                 else
                 {
                     if (go.m_InScene)
-                    {
                         SceneRunner.s_Roots.Add(go);
-                    }
                     m_LocalPosition = worldPosition;
                     m_LocalRotation = worldRotation;
                     m_LocalScale = worldScale;
@@ -76,17 +64,10 @@ namespace UnityEngine
             }
         }
 
-        static float Divide(float a, float b)
-        {
-            return b == 0f ? 0f : a / b;
-        }
+        static float Divide(float a, float b) => b == 0f ? 0f : a / b;
 
-        public int childCount { get { return m_Children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
+        public int childCount => m_Children.Count;
+        public Transform GetChild(int index) => m_Children[index];
 
         /// <summary>
         /// The child of that name (inactive ones included); a path "a/b" goes down one level per part.
@@ -98,35 +79,16 @@ namespace UnityEngine
             {
                 current = current.m_Children.Find(c => c.gameObject.m_Name == part);
                 if ((object)current == null)
-                {
                     return null;
-                }
             }
             return current;
         }
 
-        public Transform FindChild(string name)
-        {
-            return Find(name);
-        }
+        public Transform FindChild(string name) => Find(name);
 
-        public Vector3 localPosition
-        {
-            get { return m_LocalPosition; }
-            set { m_LocalPosition = value; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
-        }
-
-        public Vector3 localScale
-        {
-            get { return m_LocalScale; }
-            set { m_LocalScale = value; }
-        }
+        public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
+        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
+        public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 
         /// <summary>
         /// The local rotation as Euler angles, each in [0, 360).
@@ -149,10 +111,7 @@ namespace UnityEngine
             set { m_LocalRotation = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 lossyScale
-        {
-            get { return (object)m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
-        }
+        public Vector3 lossyScale => (object)m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
 
         /// <summary>
         /// Turns the object by the Euler angles, about its own axes (Space.Self) or the world's (Space.World).
@@ -161,19 +120,9 @@ namespace UnityEngine
         {
             Quaternion turn = Quaternion.Euler(eulerAngles);
             if (relativeTo == Space.Self)
-            {
                 m_LocalRotation = m_LocalRotation * turn;
-            }
             else
-            {
-                Quaternion world = rotation;
-                rotation = turn * world;
-            }
-        }
-
-        public void Rotate(Vector3 eulerAngles)
-        {
-            Rotate(eulerAngles, Space.Self);
+                rotation = turn * rotation;
         }
 
         /// <summary>
@@ -198,9 +147,6 @@ namespace UnityEngine
         /// <summary>
         /// The children, as a copy taken when the loop starts, so children may be destroyed or moved in the loop.
         /// </summary>
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
-        }
+        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
     }
 }
