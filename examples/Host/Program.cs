@@ -10,7 +10,7 @@ using UnityEngine;
 ///   show                                       prints the active windows as a tree
 ///   quit
 /// Each command runs frames until the network is idle before it prints. --log prints the game's log
-/// to standard error.
+/// to standard error; --server URL points the settings' server path at another server.
 /// </summary>
 public static class Program
 {
@@ -23,6 +23,11 @@ public static class Program
 			SceneRunner.Log = Console.Error;
 		}
 		new GameObject("GameManager").AddComponent<GameManager>();
+		int server = Array.IndexOf(args, "--server");
+		if (server >= 0 && server + 1 < args.Length)
+		{
+			GameManager.GetInstance().GameSettingManager.ServerPath = args[server + 1];
+		}
 		SceneRunner.RunUntilIdle();
 		ReportExceptions();
 		Console.WriteLine("ready");
