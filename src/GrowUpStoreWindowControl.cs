@@ -123,6 +123,7 @@ public class GrowUpStoreWindowControl : ControlBase
 
 						// A newly unlocked entry starts Ready with a fixed 3600-second (one hour)
 						// countdown unless the server list already has it.
+						myGrowUpStoreDataList = myGrowUpStoreDataList ?? new Dictionary<int, GrowUpStoreInfo>();
 						if(!myGrowUpStoreDataList.ContainsKey((int)eventId))
 						{
 							myGrowUpStoreDataList.Add((int)eventId,

@@ -61,7 +61,7 @@ public class WheelWindowControl : ControlBase
 	/// </summary>
 	public void CreateRequestGetLotteryInfo ()
 	{
-		// Builds the DialInfo node but never queues or starts it.
+		// CreateNetNode queues the node; the caller starts the queue (BeginNetNodeList).
 		string strURL = GameManager.GetInstance ().NetWorkManager.ServerPath + "/pvz/index.php/active/DialInfo";
 
 		Hashtable sendHash = new Hashtable ();
