@@ -13,4 +13,5 @@ public enum NetDefine
 	JewelMine_BuyCount,
 	GetPlayerInfo,
 	GetWareHouseInfo,
+	GetOrgFightRank,
 }

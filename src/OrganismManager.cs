@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using LitJson;
 using UnityEngine;
 
 /// <summary>
@@ -30,6 +31,7 @@ public class OrganismManager : IDisposable, ManagerInterface
 	public void Initialize()
 	{
 		Dispose();
+		GameManager.GetInstance().NetWorkManager.AddNetMessageReceiveEvent(NetMessageRecieveEvent);
 		foreach (XmlElement row in PVZ_XML_manager.GetConfigRows(Resources.Load("Config/Organism") as TextAsset))
 		{
 			OrganismsBaseInfo baseInfo = new OrganismsBaseInfo();
@@ -68,6 +70,7 @@ public class OrganismManager : IDisposable, ManagerInterface
 		qualityInfos.Clear();
 		qualityColors.Clear();
 		skillInfos.Clear();
+		GameManager.GetInstance().NetWorkManager.RemoveNetMessageReceiveEvent(NetMessageRecieveEvent);
 	}
 
 	//根据原型id获取植物基础信息，没有则为null
@@ -150,8 +153,39 @@ public class OrganismManager : IDisposable, ManagerInterface
 		return icon;
 	}
 
+	/// <summary>
+	/// Asks for page rankInterval (from 1, 30 plants a page) of the plants' fighting-power ranking;
+	/// onSuccess gets the OrganismRankNetData, onFail (may be null) null.
+	/// </summary>
 	public void GetOrgFightRank(int rankInterval, Action<object> onSuccess, Action<object> onFail)
 	{
-		throw new NotImplementedException();
+		NetWorkManager net = GameManager.GetInstance().NetWorkManager;
+		Hashtable hash = new Hashtable();
+		hash.Add("page", rankInterval);
+		hash.Add("pvz_ios_cookie", net.PVZ_Cookie);
+		NetRequestNode node = net.CreateNetNode("GetOrgFightRank", (int)NetDefine.GetOrgFightRank,
+			net.ServerPath + "/pvz/index.php/rank/OrgFightRank", hash);
+		node.onLoadRequestFinish = onSuccess;
+		node.onLoadRequestError = onFail;
+		net.BeginNetNodeList();
+	}
+
+	void NetMessageRecieveEvent(NetRequestNode netRequest, net_state state)
+	{
+		if (netRequest.ID != (int)NetDefine.GetOrgFightRank)
+		{
+			return;
+		}
+		if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
+		{
+			if (netRequest.onLoadRequestFinish != null)
+			{
+				netRequest.onLoadRequestFinish(JsonMapper.ToObject<OrganismRankNetData>(netRequest.FormatResultText));
+			}
+		}
+		else if (netRequest.onLoadRequestError != null)
+		{
+			netRequest.onLoadRequestError(null);
+		}
 	}
 }

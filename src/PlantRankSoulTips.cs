@@ -1,19 +1,20 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Tip of a ranked plant's soul level.
+/// Tip of a ranked plant's soul level, shown while the soul button is held.
 /// </summary>
 public class PlantRankSoulTips : pvz_monobase
 {
+	public UILabel SoulLevelLabel;
+	private int soulLevel;
+
 	public void InitPanel(int soulLevel)
 	{
-		throw new NotImplementedException();
+		this.soulLevel = soulLevel;
 	}
 
 	public void InitPlantRankSoulTips()
 	{
-		throw new NotImplementedException();
+		SoulLevelLabel.text = soulLevel == 0 ? GameManager.GetInstance().LanguageManager.GetLanguageByName("@IOS245") : "lv." + soulLevel;
 	}
 }
