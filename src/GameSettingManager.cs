@@ -17,6 +17,8 @@ public class GameSettingManager : ManagerInterface
 	public pvz_plantform Platform = pvz_plantform.general;
 	//上次登录的服务器id
 	public int LastLoginServerId;
+	//GM状态服务地址，throwMessage 向它报告
+	public string GmPath;
 
 	public void Initialize()
 	{
@@ -33,6 +35,9 @@ public class GameSettingManager : ManagerInterface
 				break;
 			case "Platform":
 				Platform = (pvz_plantform)Enum.Parse(typeof(pvz_plantform), value);
+				break;
+			case "GmPath":
+				GmPath = value;
 				break;
 			case "LastLoginServerId":
 				LastLoginServerId = PVZ_XML_manager.GetValue_Int(value);

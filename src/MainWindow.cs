@@ -11,6 +11,25 @@ public class MainWindow : NGUI_windowBase
 	public GameObject FreeDrawMark;
 
 	/// <summary>
+	/// Shown on the task button while a task is new or finished.
+	/// </summary>
+	public GameObject TaskMark;
+
+	/// <summary>
+	/// The mark follows every task list; the first one is fetched as the main window opens.
+	/// </summary>
+	void Awake()
+	{
+		GameManager.GetInstance().TaskManager.RegisterEvent(TaskEventEnum.TaskListChange, ShowTaskMark);
+		GameManager.GetInstance().TaskManager.GetTaskList();
+	}
+
+	public void ShowTaskMark(bool isExistNewTask)
+	{
+		TaskMark.SetActive(isExistNewTask);
+	}
+
+	/// <summary>
 	/// 大转盘是否有免费抽奖
 	/// </summary>
 	public void GetHasFree(WheelDataClass.DialInfoInfo info)

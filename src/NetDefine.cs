@@ -13,4 +13,6 @@ public enum NetDefine
 	JewelMine_BuyCount,
 	GetPlayerInfo,
 	GetWareHouseInfo,
+	GetTerritoryInfo,
+	GetTerritoryIncome,
 }

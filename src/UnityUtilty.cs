@@ -471,7 +471,7 @@ public class UnityUtilty
 
 		// The state string is inserted into the URL without escaping, so it must not contain '&',
 		// '=' or spaces.
-		string url = "http://gm.example/index.php?r=api/loginStatus&state="+action+"&time="+ GetTimeStap()+ "&os=" + os +
+		string url = GameManager.GetInstance().GameSettingManager.GmPath + "/index.php?r=api/loginStatus&state="+action+"&time="+ GetTimeStap()+ "&os=" + os +
 			"&sid=" + GameManager.GetInstance().GameSettingManager.GetGameLastLoginServerId() +"&pf="+ GameManager.GetInstance().PlateForm+ "&mid="+ SystemInfo.deviceUniqueIdentifier;
 		WWW www = new WWW(url);
 		// The reply is awaited but never read; errors are ignored.

@@ -23,6 +23,8 @@ public partial class GameServer
 	{
 		public readonly string Path;
 
+		public bool NoCookie; // a request without pvz_ios_cookie (a service outside the game's API)
+
 		public RouteAttribute (string path)
 		{
 			Path = path;
@@ -38,6 +40,7 @@ public partial class GameServer
 	public int Port { get; private set; }
 
 	private readonly Dictionary<string, Func<Dictionary<string, string>, JsonData>> routes = new Dictionary<string, Func<Dictionary<string, string>, JsonData>> ();
+	private readonly HashSet<string> cookieFree = new HashSet<string> ();
 	private readonly object sync = new object ();
 	private HttpListener listener;
 
@@ -52,6 +55,10 @@ public partial class GameServer
 			if (route != null)
 			{
 				routes.Add (route.Path, method.CreateDelegate<Func<Dictionary<string, string>, JsonData>> (this));
+				if (route.NoCookie)
+				{
+					cookieFree.Add (route.Path);
+				}
 			}
 		}
 	}
@@ -122,7 +129,7 @@ public partial class GameServer
 				lock (sync)
 				{
 					string cookie;
-					if (!form.TryGetValue ("pvz_ios_cookie", out cookie) || cookie != (string)State["player"]["cookie"])
+					if (!cookieFree.Contains (path) && (!form.TryGetValue ("pvz_ios_cookie", out cookie) || cookie != (string)State["player"]["cookie"]))
 					{
 						reply = Error ("unknown cookie");
 					}
