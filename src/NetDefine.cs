@@ -14,4 +14,6 @@ public enum NetDefine
 	GetPlayerInfo,
 	GetWareHouseInfo,
 	GetOrgFightRank,
+	GetTerritoryInfo,
+	GetTerritoryIncome,
 }
