@@ -13,4 +13,11 @@ public enum NetDefine
 	JewelMine_BuyCount,
 	GetPlayerInfo,
 	GetWareHouseInfo,
+	GetFirstPay,
+	GetRMB,
+	GetMonthCardLeftTime,
+	GetVipAward,
+	BuyChallengeTimes,
+	UseToolInWareHouse,
+	BuyAndUseVipCard,
 }

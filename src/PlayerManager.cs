@@ -16,6 +16,13 @@ public class PlayerManager : IDisposable, ManagerInterface
 
 	private Dictionary<PlayerEventEnum, OnPlayerInfoChangeDelegate> playerEvents = new Dictionary<PlayerEventEnum, OnPlayerInfoChangeDelegate>();
 	private Dictionary<int, UserGradeInfo> userGrades = new Dictionary<int, UserGradeInfo>();
+	/// <summary>
+	/// Requests whose replies carry player fields (and call the node's callbacks).
+	/// </summary>
+	private static readonly List<NetDefine> playerFieldRequests = new List<NetDefine>
+	{
+		NetDefine.GetFirstPay, NetDefine.GetRMB, NetDefine.GetMonthCardLeftTime, NetDefine.GetVipAward, NetDefine.BuyChallengeTimes
+	};
 
 	public void Initialize()
 	{
@@ -99,34 +106,97 @@ public class PlayerManager : IDisposable, ManagerInterface
 		return node;
 	}
 
+	private NetRequestNode CreatePlayerRequest(string description, NetDefine id, string path, Hashtable hash)
+	{
+		return GameManager.GetInstance().NetWorkManager.CreateNetNode(description, (int)id,
+			GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/" + path, hash);
+	}
+
+	/// <summary>
+	/// Builds the first recharge state request (first_pay); SendRequestSameTime sends it.
+	/// </summary>
 	public NetRequestNode GetFirstPayNetRequest()
 	{
-		throw new NotImplementedException();
+		return CreatePlayerRequest("GetFirstPay", NetDefine.GetFirstPay, "user/FirstPay", CookieHash());
 	}
 
+	/// <summary>
+	/// Builds the premium currency balance request (RMB_count).
+	/// </summary>
 	public NetRequestNode GetRMBNetRequest()
 	{
-		throw new NotImplementedException();
+		return CreatePlayerRequest("GetRMB", NetDefine.GetRMB, "user/GetRMB", CookieHash());
 	}
 
+	/// <summary>
+	/// Builds the month card time request (month_card_time).
+	/// </summary>
 	public NetRequestNode GetMonthCardLeftTimeNetRequest()
 	{
-		throw new NotImplementedException();
+		return CreatePlayerRequest("GetMonthCardLeftTime", NetDefine.GetMonthCardLeftTime, "user/MonthCardTime", CookieHash());
 	}
 
+	/// <summary>
+	/// Sends exactly these nodes together, one list.
+	/// </summary>
 	public void SendRequestSameTime(List<NetRequestNode> nodes)
 	{
-		throw new NotImplementedException();
+		NetWorkManager net = GameManager.GetInstance().NetWorkManager;
+		net.CleanNetNodeList();
+		foreach (NetRequestNode node in nodes)
+		{
+			net.AddNetNodeToList(node);
+		}
+		net.BeginNetNodeList();
 	}
 
+	/// <summary>
+	/// Claims the day's VIP gift on the server; the caller shows and adds the tools itself.
+	/// </summary>
 	public void SendVipAward(Action<object> onFinish)
 	{
-		throw new NotImplementedException();
+		GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
+		CreatePlayerRequest("GetVipAward", NetDefine.GetVipAward, "user/VipAward", CookieHash()).onLoadRequestFinish = onFinish;
+		GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
 	}
 
+	/// <summary>
+	/// Buys count challenge times of the kind with premium currency. onSuccess gets the node; after
+	/// it the player's balance and hunt count are set to the server's.
+	/// </summary>
 	public void BuyChallengeTimes(ChallengeTimesType type, int count, Action<object> onSuccess, Action<object> onFail)
 	{
-		throw new NotImplementedException();
+		Hashtable hash = CookieHash();
+		hash.Add("type", (int)type);
+		hash.Add("num", count);
+		GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
+		NetRequestNode node = CreatePlayerRequest("BuyChallengeTimes", NetDefine.BuyChallengeTimes, "shop/BuyChallengeTimes", hash);
+		node.onLoadRequestFinish = onSuccess;
+		node.onLoadRequestError = onFail;
+		GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
+	}
+
+	/// <summary>
+	/// The player fields a reply carries replace the player's.
+	/// </summary>
+	private void ApplyPlayerFields(JSONObject reply)
+	{
+		if (reply.ContainsKey("first_pay"))
+		{
+			playerInfo.first_pay = (int)reply["first_pay"].Number;
+		}
+		if (reply.ContainsKey("month_card_time"))
+		{
+			playerInfo.month_card_time = (int)reply["month_card_time"].Number;
+		}
+		if (reply.ContainsKey("RMB_count"))
+		{
+			playerInfo.RMB_count = (int)reply["RMB_count"].Number;
+		}
+		if (reply.ContainsKey("hunt_count"))
+		{
+			playerInfo.hunt_count = (int)reply["hunt_count"].Number;
+		}
 	}
 
 	void NetMessageRecieveEvent(NetRequestNode netRequest, net_state state)
@@ -142,6 +212,21 @@ public class PlayerManager : IDisposable, ManagerInterface
 				{
 					netRequest.onLoadRequestFinish(playerInfo);
 				}
+			}
+		}
+		else if (playerFieldRequests.Contains((NetDefine)netRequest.ID))
+		{
+			if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
+			{
+				if (netRequest.onLoadRequestFinish != null)
+				{
+					netRequest.onLoadRequestFinish(netRequest);
+				}
+				ApplyPlayerFields(netRequest.JsonData);
+			}
+			else if (netRequest.onLoadRequestError != null)
+			{
+				netRequest.onLoadRequestError(null);
 			}
 		}
 	}

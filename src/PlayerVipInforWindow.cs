@@ -254,6 +254,8 @@ public class PlayerVipInforWindow : NGUI_windowBase
     void GetRewardEventHandle()
     {
         ButtonReward.gameObject.SetActive(true);
+        GetRewardLabel.gameObject.SetActive(true);
+        HaveRewardLabel.text = string.Empty;
         GetRewardLabel.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipdianjilingqu");
         ButtonReward.transform.FindChild("GetRewardLabel").GetComponent<UILabel>().effectStyle = UILabel.Effect.None;
         ButtonReward.GetComponentInChildren<UISlicedSprite>().spriteName = "VIPBtn";

@@ -55,6 +55,20 @@ public class WareHouseManager : IDisposable, ManagerInterface
 				}
 			}
 		}
+		else if (netRequest.ID == (int)NetDefine.UseToolInWareHouse || netRequest.ID == (int)NetDefine.BuyAndUseVipCard)
+		{
+			if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
+			{
+				if (netRequest.onLoadRequestFinish != null)
+				{
+					netRequest.onLoadRequestFinish(JsonMapper.ToObject<AddVipTimeNetData>(netRequest.FormatResultText));
+				}
+			}
+			else if (netRequest.onLoadRequestError != null)
+			{
+				netRequest.onLoadRequestError(null);
+			}
+		}
 	}
 
 	/// <summary>
@@ -193,14 +207,38 @@ public class WareHouseManager : IDisposable, ManagerInterface
 		return orgIdsInServerBattle;
 	}
 
+	/// <summary>
+	/// Uses count of the tool on the server (VIP cards 499/500, challenge books 6/7). onSuccess gets
+	/// the reply as AddVipTimeNetData, the player's VIP state afterwards; the caller takes the tools
+	/// from the stock.
+	/// </summary>
 	public void UseToolInWareHouse(int toolId, int count, Action<object> onFail, Action<object> onSuccess)
 	{
-		throw new NotImplementedException();
+		Hashtable hash = new Hashtable();
+		hash.Add("tool_id", toolId);
+		hash.Add("num", count);
+		SendToolRequest("UseToolInWareHouse", NetDefine.UseToolInWareHouse, "warehouse/UseTool", hash, onFail, onSuccess);
 	}
 
+	/// <summary>
+	/// Buys one VIP card with premium currency and uses it at once; onSuccess as UseToolInWareHouse.
+	/// </summary>
 	public void BuyAndUseVipCard(int toolId, Action<object> onFail, Action<object> onSuccess)
 	{
-		throw new NotImplementedException();
+		Hashtable hash = new Hashtable();
+		hash.Add("tool_id", toolId);
+		SendToolRequest("BuyAndUseVipCard", NetDefine.BuyAndUseVipCard, "shop/BuyVipCard", hash, onFail, onSuccess);
+	}
+
+	private void SendToolRequest(string description, NetDefine id, string path, Hashtable hash, Action<object> onFail, Action<object> onSuccess)
+	{
+		NetWorkManager net = GameManager.GetInstance().NetWorkManager;
+		hash.Add("pvz_ios_cookie", net.PVZ_Cookie);
+		net.CleanNetNodeList();
+		NetRequestNode node = net.CreateNetNode(description, (int)id, net.ServerPath + "/pvz/index.php/" + path, hash);
+		node.onLoadRequestFinish = onSuccess;
+		node.onLoadRequestError = onFail;
+		net.BeginNetNodeList();
 	}
 
 	public void RequestUpdateBattleOrgInfo(string orgIds, Action<object> onFinish, Action<object> onFail)

@@ -76,9 +76,10 @@ namespace UnityEngine
     /// public field or property of that name on the first of the object's components (Transform first) that has
     /// one; "TypeName.member" picks the component by type name instead (for a member such as a UILabel field called
     /// "name"). Values: names of objects in the same layout for GameObject, Transform and component types
-    /// (space-separated for arrays and List&lt;T&gt;; the first object of that name in document order; for a component
-    /// type, that object's component of the type), "x y" / "x y z" for Vector2 / Vector3, "r g b a" for Color, enum
-    /// member names, and numbers, bools and strings. A layout error throws a FormatException naming the file.
+    /// (space-separated for arrays and List&lt;T&gt;; the first object of that name in document order, or "Parent/Child"
+    /// for the child at that path; for a component type, that object's component of the type), "x y" / "x y z" for
+    /// Vector2 / Vector3, "r g b a" for Color, enum member names, and numbers, bools and strings. A layout error
+    /// throws a FormatException naming the file.
     /// </summary>
     static class PrefabReader
     {
@@ -217,7 +218,11 @@ namespace UnityEngine
 
         static Object Reference(string name, Type type, Dictionary<string, GameObject> byName)
         {
-            if (!byName.TryGetValue(name, out GameObject go))
+            // "Parent/Child" names the child of that path below the named object, for names that repeat.
+            int slash = name.IndexOf('/');
+            GameObject go = slash > 0 && byName.TryGetValue(name.Substring(0, slash), out GameObject top)
+                ? top.transform.Find(name.Substring(slash + 1))?.gameObject : byName.GetValueOrDefault(name);
+            if ((object)go == null)
                 throw new InvalidOperationException("no object named '" + name + "' in the layout");
             if (type.IsAssignableFrom(typeof(GameObject)))
                 return go;
