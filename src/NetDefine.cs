@@ -16,4 +16,11 @@ public enum NetDefine
 	GetOrgFightRank,
 	GetTerritoryInfo,
 	GetTerritoryIncome,
+	GetFirstPay,
+	GetRMB,
+	GetMonthCardLeftTime,
+	GetVipAward,
+	BuyChallengeTimes,
+	UseToolInWareHouse,
+	BuyAndUseVipCard,
 }
