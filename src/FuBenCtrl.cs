@@ -12,8 +12,14 @@ public class FuBenCtrl : ControlBase
 		return typeof(FuBenCtrl).ToString();
 	}
 
+	/// <summary>
+	/// Opens the world dungeon screen of scene aimId; onFinish gets the screen.
+	/// </summary>
 	public void FuBenWorldTask(int aimId, Action<GameObject> onFinish)
 	{
-		throw new NotImplementedException();
+		GameManager.GetInstance().FuBenManager.SetsenceID(aimId);
+		FuBenWorldWindow window = GameManager.GetInstance().NGUIManager.OpenWindow<FuBenWorldWindow>("PVZ_window_dungeons");
+		window.InitSence(aimId);
+		onFinish(window.gameObject);
 	}
 }

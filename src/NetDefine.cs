@@ -13,4 +13,7 @@ public enum NetDefine
 	JewelMine_BuyCount,
 	GetPlayerInfo,
 	GetWareHouseInfo,
+	WorldFuBenInfo,
+	WorldFuBenGetAward,
+	CaveGroundInfo,
 }

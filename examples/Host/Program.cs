@@ -97,7 +97,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// One line for each active object: its name, a label's text, a sprite's name, a slider's value.
+	/// One line for each active object: its name, a label's text, a sprite's name (and its fill when
+	/// not full), a slider's value.
 	/// </summary>
 	private static void Describe(Transform node, int depth, StringBuilder text)
 	{
@@ -115,6 +116,10 @@ public static class Program
 		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
 		{
 			text.Append(" [").Append(sprite.spriteName).Append(']');
+			if (sprite.fillAmount < 1f)
+			{
+				text.Append(" <").Append(sprite.fillAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).Append('>');
+			}
 		}
 		UISlider slider = node.GetComponent<UISlider>();
 		if (slider != null)

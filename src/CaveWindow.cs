@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The hunting screen of one ground: its name and the FightButton that starts a hunt against
+/// the ground's monsters.
+/// </summary>
+public class CaveWindow : NGUI_windowBase
+{
+	public UILabel groundName;
+
+	public int groundId;
+	public HuntGroundInfo groundInfo;
+
+	public void InitCaveWindow(int id, HuntGroundInfo info)
+	{
+		groundId = id;
+		groundInfo = info;
+		groundName.text = info.name;
+	}
+
+	public override void buttonEventBase(string gameObjName)
+	{
+		base.buttonEventBase(gameObjName);
+		if (gameObjName == "CloseButton")
+		{
+			GameManager.GetInstance().AudioManager.AddSound("button_normal");
+			HideWindow(true);
+		}
+	}
+}
