@@ -23,4 +23,7 @@ public enum NetDefine
 	BuyChallengeTimes,
 	UseToolInWareHouse,
 	BuyAndUseVipCard,
+	WorldFuBenInfo,
+	WorldFuBenGetAward,
+	CaveGroundInfo,
 }
