@@ -4,8 +4,8 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The scene object that owns every manager. Awake makes the managers and reads the settings;
-/// Start initialises the other managers, registers one instance of each control, loads the player
+/// The scene object that owns every manager. Awake makes the managers, reads the settings and
+/// registers one instance of each control; Start initialises the other managers, loads the player
 /// and the warehouse from the server and then opens the main window with the title bar.
 /// </summary>
 public class GameManager : MonoBehaviour
@@ -72,11 +72,14 @@ public class GameManager : MonoBehaviour
 		AudioManager = audio.AddComponent<AudioManagerMono>();
 		gameObject.AddComponent<Android_SDK_Manager>();
 
+		UIControlManager.Initialize();
+		RegisterControls();
+
 		managers = new List<ManagerInterface>
 		{
-			LanguageManager, NetWorkManager, WindowEventManager, NGUIManager,
-			UIControlManager, PlayerManager, WareHouseManager, ToolManager, ToolExchangeManager,
-			VipInfoManager, OrganismManager, FuBenManager, TimerManager, TaskManager, BattleManager
+			LanguageManager, NetWorkManager, WindowEventManager, NGUIManager, PlayerManager, WareHouseManager,
+			ToolManager, ToolExchangeManager, VipInfoManager, OrganismManager, FuBenManager, TimerManager,
+			TaskManager, BattleManager
 		};
 	}
 
@@ -87,7 +90,6 @@ public class GameManager : MonoBehaviour
 			manager.Initialize();
 		}
 		PlateForm = GameSettingManager.Platform;
-		RegisterControls();
 
 		NetWorkManager.CleanNetNodeList();
 		NetWorkManager.SetFullScreentLoading(true);
@@ -133,6 +135,8 @@ public class GameManager : MonoBehaviour
 				managers[i].Dispose();
 			}
 			GameSettingManager.Dispose();
+			// Last, because closing the windows of controls that never opened one fails.
+			UIControlManager.Dispose();
 		}
 		if (instance == this)
 		{
