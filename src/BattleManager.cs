@@ -559,10 +559,11 @@ public class BattleManager : System.IDisposable, ManagerInterface
                 defenderID.Add(GeneralBattleData.defenders[i].id);
             }
             int deadOrgCount = 0;
-			// Walks adjacent step pairs, so a report of n steps checks n-1 transitions.
-			for (int i = 0; i < GeneralBattleData.proceses.Count - 1; i++) {
+			// Walks every step for its deaths and each step with the next one for a side change
+			// (the last step is paired with itself), so a report of n steps checks n-1 transitions.
+			for (int i = 0; i < GeneralBattleData.proceses.Count; i++) {
                 int orgId1 = GeneralBattleData.proceses[i].assailant.id;
-                int orgId2 = GeneralBattleData.proceses[i+1].assailant.id;
+                int orgId2 = GeneralBattleData.proceses[Math.Min(i + 1, GeneralBattleData.proceses.Count - 1)].assailant.id;
 				// Deaths are counted only from steps whose attacker is not on the assailant side,
 				// where a defender hp of "0" marks a loss.
 				if(GeneralBattleData.proceses[i].assailant.type!="assailant")
@@ -659,6 +660,7 @@ public class BattleManager : System.IDisposable, ManagerInterface
 			}catch(Exception exception)
 			{
 				Debug.Log(exception.Message+"   BattleDataText::: "+BattleDataText);
+				throw;
 			}
 	}
 

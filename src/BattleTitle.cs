@@ -7,8 +7,14 @@ using UnityEngine;
 /// </summary>
 public class BattleTitle : NGUI_windowBase
 {
+	public UILabel huiheLabel;
+
+	/// <summary>
+	/// huihe counts the side changes so far; as in the total, two of them make one round, so the
+	/// counter shows huihe / 2 + 1 of totalCount.
+	/// </summary>
 	public void UpdateHuiHe(int huihe, int totalCount)
 	{
-		throw new NotImplementedException();
+		huiheLabel.text = (huihe / 2 + 1) + " / " + totalCount;
 	}
 }

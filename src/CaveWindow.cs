@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -25,6 +26,15 @@ public class CaveWindow : NGUI_windowBase
 		{
 			GameManager.GetInstance().AudioManager.AddSound("button_normal");
 			HideWindow(true);
+		}
+		else if (gameObjName == "FightButton")
+		{
+			GameManager.GetInstance().AudioManager.AddSound("button_normal");
+			NetWorkManager net = GameManager.GetInstance().NetWorkManager;
+			Hashtable hash = new Hashtable();
+			hash.Add("id", groundId);
+			hash.Add("pvz_ios_cookie", net.PVZ_Cookie);
+			GameManager.GetInstance().BattleManager.InitBattle(BattleType.Myhunt, net.ServerPath + "/pvz/index.php/cave/Fight", hash, groundInfo.monsters, null);
 		}
 	}
 }

@@ -26,4 +26,5 @@ public enum NetDefine
 	WorldFuBenInfo,
 	WorldFuBenGetAward,
 	CaveGroundInfo,
+	UpdateBattleOrgInfo,
 }

@@ -69,6 +69,28 @@ public class WareHouseManager : IDisposable, ManagerInterface
 				netRequest.onLoadRequestError(null);
 			}
 		}
+		else if (netRequest.ID == (int)NetDefine.UpdateBattleOrgInfo)
+		{
+			if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
+			{
+				OrganismInfoListNetData data = JsonMapper.ToObject<OrganismInfoListNetData>(netRequest.FormatResultText);
+				foreach (WareHouseOrgInfo info in data.orgs)
+				{
+					OrganismsInfo org = organismList.Find(o => o.Id == UnityUtilty.ConvertData<int>(info.id));
+					if (org != null)
+					{
+						org.Grade = UnityUtilty.ConvertData<int>(info.grade);
+						org.Hp = info.hp;
+						org.HpMax = info.hpMax;
+					}
+				}
+				netRequest.onLoadRequestFinish(data);
+			}
+			else if (netRequest.onLoadRequestError != null)
+			{
+				netRequest.onLoadRequestError(null);
+			}
+		}
 	}
 
 	/// <summary>
@@ -241,8 +263,14 @@ public class WareHouseManager : IDisposable, ManagerInterface
 		net.BeginNetNodeList();
 	}
 
+	/// <summary>
+	/// After a battle, asks the state of the plants orgIds ("a,b,c"); the warehouse's plants take
+	/// it and onFinish gets the OrganismInfoListNetData.
+	/// </summary>
 	public void RequestUpdateBattleOrgInfo(string orgIds, Action<object> onFinish, Action<object> onFail)
 	{
-		throw new NotImplementedException();
+		Hashtable hash = new Hashtable();
+		hash.Add("org_ids", orgIds);
+		SendToolRequest("UpdateBattleOrgInfo", NetDefine.UpdateBattleOrgInfo, "warehouse/BattleOrgInfo", hash, onFail, onFinish);
 	}
 }
