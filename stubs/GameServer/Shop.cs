@@ -93,8 +93,16 @@ public partial class GameServer
 	/// </summary>
 	private static XmlElement ShopGoods (int gid)
 	{
-		XmlDocument table = new XmlDocument ();
-		table.Load (Path.Combine (AppContext.BaseDirectory, "Config", "GrowUpStore.xml"));
-		return table.SelectSingleNode ("/GrowUpStore/Goods[@gid='" + gid + "']") as XmlElement;
+		return ConfigRow ("GrowUpStore.xml", "/GrowUpStore/Goods[@gid='" + gid + "']");
+	}
+
+	/// <summary>
+	/// A row of one of the client's tables (src/Resources/Config, copied beside the program), or null.
+	/// </summary>
+	private static XmlElement ConfigRow (string table, string xpath)
+	{
+		XmlDocument document = new XmlDocument ();
+		document.Load (Path.Combine (AppContext.BaseDirectory, "Config", table));
+		return document.SelectSingleNode (xpath) as XmlElement;
 	}
 }

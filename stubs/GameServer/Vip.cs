@@ -1,9 +1,10 @@
 // Plain stand-in of the game's server, for running the client here; not a rebuild of it.
 // The title bar's requests: first pay, premium balance, month card, the VIP daily gift, VIP cards and challenge
-// books, computed from State["player"], State["tools"] and State["vipRewards"] (VIP level → {tool id: amount}).
+// books, computed from State["player"], State["tools"] and the client's VIP table (Config/Vip.xml).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Xml;
 using LitJson;
 
 public partial class GameServer
@@ -53,12 +54,15 @@ public partial class GameServer
 			return Error ("The VIP gift was already claimed today.");
 		}
 		Player["vaward"] = -2;
-		JsonData rewards = State["vipRewards"][Math.Max (1, PlayerInt ("VIP_level")).ToString (CultureInfo.InvariantCulture)];
+		XmlElement level = ConfigRow ("Vip.xml", "/Vips/Vip[@level='" + Math.Max (1, PlayerInt ("VIP_level")) + "']");
 		JsonData tools = NewList ();
-		foreach (string id in rewards.Keys)
+		foreach (string reward in level.GetAttribute ("rewards").Split (';'))
 		{
-			AddTool (int.Parse (id, CultureInfo.InvariantCulture), ToInt (rewards[id]));
-			tools.Add (Reward (int.Parse (id, CultureInfo.InvariantCulture), ToInt (rewards[id])));
+			string[] pair = reward.Split (',');
+			int id = int.Parse (pair[0], CultureInfo.InvariantCulture);
+			int amount = int.Parse (pair[1], CultureInfo.InvariantCulture);
+			AddTool (id, amount);
+			tools.Add (Reward (id, amount));
 		}
 		JsonData reply = NewObject ();
 		reply["tools"] = tools;
