@@ -153,12 +153,15 @@ public partial class GameServer
 		AddPlayerInt ("hunt_count", -1);
 		bool won = !monsters.Exists (f => f.Hp > 0);
 		report["is_winning"] = won ? 1 : 0;
+		// The daily hunt task and, for a win, the growth task of won hunts.
+		AdvanceTask (2001);
 		if (State["battle"].ContainsKey ("pending"))
 		{
 			State["battle"].Remove ("pending");
 		}
 		if (won)
 		{
+			AdvanceTask (1003);
 			JsonData pending = NewList ();
 			foreach (JsonData tool in State["battle"]["winTools"])
 			{

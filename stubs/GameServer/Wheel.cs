@@ -60,6 +60,8 @@ public partial class GameServer
 			AddTool (ToInt (reward["id"]), ToInt (reward["amount"]));
 			tools.Add (Reward (ToInt (reward["id"]), ToInt (reward["amount"])));
 		}
+		// The event task of spinning the wheel.
+		AdvanceTask (3001);
 		JsonData reply = NewObject ();
 		reply["tools"] = tools;
 		reply["balance"] = PlayerInt ("RMB_count");
