@@ -34,6 +34,12 @@ public class CaveWindow : NGUI_windowBase
 			Hashtable hash = new Hashtable();
 			hash.Add("id", groundId);
 			hash.Add("pvz_ios_cookie", net.PVZ_Cookie);
+			// The server takes a hunt for the battle it reports.
+			GameManager.GetInstance().BattleManager.OnStartBattleEvent = delegate(object obj)
+			{
+				GameManager.GetInstance().PlayerManager.playerInfo.hunt_count -= 1;
+				GameManager.GetInstance().BattleManager.OnStartBattleEvent = null;
+			};
 			GameManager.GetInstance().BattleManager.InitBattle(BattleType.Myhunt, net.ServerPath + "/pvz/index.php/cave/Fight", hash, groundInfo.monsters, null);
 		}
 	}

@@ -129,6 +129,7 @@ public class BattleTests
 			Assert.Null(GameObject.Find("Assailant101"));
 			Assert.Equal("320/320", TestGame.Text("Defender2", "Hp"));
 			Assert.Equal(17, (int)game.Server.Player["hunt_count"]);
+			Assert.Equal("17/30", TestGame.Text("titleWindow", "ChallengeNumLabel"));
 		}
 	}
 
