@@ -13,19 +13,16 @@ public class ControlBase : IControlBase, IDisposable
 	/// </summary>
 	protected bool NeedRecieveNetMessage = false;
 
-	/// <summary>
-	/// True between OpenWindow and CloseWindow.
-	/// </summary>
-	protected bool isWindowOpen = false;
-
 	public ControlBase()
 	{
 		Init();
 	}
 
+	/// <summary>
+	/// The controls set themselves up here; the base has nothing to set up.
+	/// </summary>
 	protected virtual void Init()
 	{
-		isWindowOpen = false;
 	}
 
 	public virtual string GetControlName()
@@ -33,19 +30,19 @@ public class ControlBase : IControlBase, IDisposable
 		return GetType().ToString();
 	}
 
+	/// <summary>
+	/// The controls open, close and release their windows in these; the base holds no window.
+	/// </summary>
 	public virtual void OpenWindow()
 	{
-		isWindowOpen = true;
 	}
 
 	public virtual void CloseWindow()
 	{
-		isWindowOpen = false;
 	}
 
 	public virtual void Dispose()
 	{
-		isWindowOpen = false;
 	}
 
 	protected virtual void EventNetMessage(NetRequestNode netNode, net_state state)

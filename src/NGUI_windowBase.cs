@@ -17,19 +17,19 @@ public class NGUI_windowBase : pvz_monobase
 	/// </summary>
 	public Vector2 beginPosition;
 
-	public GUI_state windowState = GUI_state.NeverStart;
-
 	private bool isBeginPending = false;
 
+	/// <summary>
+	/// The windows set themselves up here, on Start; DoDisable and OnOverAnimComplete tell them of
+	/// closing. The base has nothing to do in them.
+	/// </summary>
 	protected virtual void init()
 	{
-		windowState = GUI_state.Onstart;
 	}
 
 	protected virtual void begin()
 	{
 		transform.localPosition = new Vector3(beginPosition.x, beginPosition.y, transform.localPosition.z);
-		windowState = GUI_state.normal;
 	}
 
 	void OnEnable()
@@ -58,12 +58,10 @@ public class NGUI_windowBase : pvz_monobase
 
 	public virtual void DoDisable()
 	{
-		windowState = GUI_state.Disable;
 	}
 
 	public virtual void OnOverAnimComplete()
 	{
-		windowState = GUI_state.OnOver;
 	}
 
 	/// <summary>

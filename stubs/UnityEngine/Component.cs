@@ -1,8 +1,6 @@
 // Stand-in for Unity's engine API, written for this project (not Unity's code): Component, Behaviour,
 // MonoBehaviour (coroutines) and the colliders.
-using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -29,14 +27,9 @@ namespace UnityEngine
         internal override string GetName() => m_GameObject.name;
         internal override void SetName(string value) => m_GameObject.name = value;
 
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => m_GameObject.GetComponent<T>();
-        public T[] GetComponents<T>() where T : Component => m_GameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : Component => m_GameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => m_GameObject.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -76,28 +69,16 @@ namespace UnityEngine
         /// null` in the next frame, after WaitForSeconds once that much game time has passed, after a WWW in the next
         /// frame (which waits for the reply). It stops when this object is destroyed or deactivated.
         /// </summary>
-        public Coroutine StartCoroutine(IEnumerator routine) => SceneRunner.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => SceneRunner.StartCoroutine(this, routine);
 
         /// <summary>
-        /// Starts this object's coroutine method of that name; only such coroutines can be stopped by name.
+        /// In Unity this stops the coroutines started by that method name, not those started from an IEnumerator;
+        /// nothing here starts one by name, so it stops nothing.
         /// </summary>
-        public Coroutine StartCoroutine(string methodName)
+        public void StopCoroutine(string methodName)
         {
-            MethodInfo m = SceneRunner.FindMethod(GetType(), methodName, 0);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            return SceneRunner.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
-        /// <summary>
-        /// Stops this object's coroutines that were started by that method name (not those started from an
-        /// IEnumerator, as in Unity).
-        /// </summary>
-        public void StopCoroutine(string methodName) => SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_MethodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => SceneRunner.StopCoroutines(c => c.m_Owner == this && c.m_Routine == routine);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -118,21 +99,9 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-                Vector3 max = -min;
-                for (int corner = 0; corner < 8; corner++)
-                {
-                    Vector3 local = center + Vector3.Scale(size * 0.5f, new Vector3((corner & 1) == 0 ? -1 : 1, (corner & 2) == 0 ? -1 : 1, (corner & 4) == 0 ? -1 : 1));
-                    Vector3 p = transform.TransformPoint(local);
-                    min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-                    max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
-                }
-                return new Bounds((min + max) * 0.5f, max - min);
-            }
-        }
+        /// <summary>
+        /// The world-space box, for an unrotated collider.
+        /// </summary>
+        public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
     }
 }

@@ -74,8 +74,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => m_Components.Find(type.IsInstanceOfType);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public Component[] GetComponents(Type type) => m_Components.FindAll(type.IsInstanceOfType).ToArray();
-        public T[] GetComponents<T>() where T : Component => m_Components.OfType<T>().ToArray();
 
         /// <summary>
         /// The first component of type T on this object or its children, depth first, on active objects only.

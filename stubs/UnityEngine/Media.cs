@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine API, written for this project (not Unity's code): textures, materials, text
-// assets, audio (silent: only the timing is kept) and the legacy Animation component (clip times only).
+// assets, audio (silent) and the legacy Animation component (clip times only).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,42 +80,25 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays nothing; it keeps the settings and reports isPlaying for the clip's length in game time.
+    /// Plays nothing (there is no sound device); it keeps the settings.
     /// </summary>
     public class AudioSource : Behaviour
     {
-        [NonSerialized] bool m_Playing;
-        [NonSerialized] double m_PlayStart;
-        [NonSerialized] double m_OneShotEnd;
-
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-
-        public bool isPlaying
-        {
-            get
-            {
-                double now = SceneRunner.Now;
-                bool clipPlays = m_Playing && (object)clip != null && (loop || now < m_PlayStart + clip.length);
-                return clipPlays || now < m_OneShotEnd;
-            }
-        }
 
         public void Play()
         {
-            m_Playing = true;
-            m_PlayStart = SceneRunner.Now;
         }
 
         public void PlayOneShot(AudioClip clip)
         {
-            if ((object)clip != null)
-                m_OneShotEnd = Math.Max(m_OneShotEnd, SceneRunner.Now + clip.length);
         }
 
-        public void Stop() => m_Playing = false;
+        public void Stop()
+        {
+        }
     }
 
     public class AudioListener : Behaviour
@@ -149,7 +132,6 @@ namespace UnityEngine
         /// </summary>
         public float time { get; set; }
         public float length => m_Clip.length;
-        public string name => m_Clip.name;
 
         internal void Stop()
         {
@@ -228,7 +210,6 @@ namespace UnityEngine
         /// Stops the clip and rewinds it.
         /// </summary>
         public void Stop(string name) => this[name]?.Stop();
-        public void Stop() => States.Values.ToList().ForEach(state => state.Stop());
 
         internal void Advance(float deltaTime)
         {

@@ -88,11 +88,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
-        /// <summary>
-        /// Destroys the object at once.
-        /// </summary>
-        public static void DestroyImmediate(Object obj) => SceneRunner.DestroyNow(obj);
-
         public static void DontDestroyOnLoad(Object target)
         {
             // The stand-in has one scene that is never unloaded, so every object already survives.

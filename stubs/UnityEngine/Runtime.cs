@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -19,9 +18,6 @@ namespace UnityEngine
         public static float fixedDeltaTime => SceneRunner.Step;
         /// <summary>Game time at the start of this frame.</summary>
         public static float time => (float)SceneRunner.Now;
-        public static float realtimeSinceStartup => (float)SceneRunner.Now;
-        /// <summary>Frames started since SceneRunner.Reset.</summary>
-        public static int frameCount => SceneRunner.s_FrameCount;
     }
 
     /// <summary>
@@ -83,19 +79,15 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Routine;
-        internal readonly string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         object m_Wait;
         int m_WaitFrame;
         double m_WaitUntil;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Routine = routine;
-            m_MethodName = methodName;
             m_Stack.Push(routine);
         }
 
@@ -160,7 +152,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value) => m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>

@@ -145,11 +145,6 @@ namespace UnityEngine
             return RunUntil(() => s_PendingWww.Count == 0 && !s_Coroutines.Exists(co => co.WaitsForWww), maxFrames - 1);
         }
 
-        /// <summary>
-        /// The scene's root objects, oldest first.
-        /// </summary>
-        public static GameObject[] GetRootObjects() => s_Roots.ToArray();
-
         // Components of type T on the active objects of the scene, parents first, taken before a phase runs.
         static List<T> Collect<T>() where T : Component
         {
@@ -305,7 +300,7 @@ namespace UnityEngine
             StopCoroutines(co => ReferenceEquals(co.m_Owner, c));
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
             {
@@ -316,7 +311,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine(owner, routine, methodName);
+            Coroutine co = new Coroutine(owner, routine);
             s_Coroutines.Add(co);
             co.Step();
             return co;

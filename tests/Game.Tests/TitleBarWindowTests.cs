@@ -94,7 +94,6 @@ public class TitleBarWindowTests
 	{
 		using (TestGame game = new TestGame())
 		{
-			StoreSdk.AnswerPaidForTest(false);
 			game.Click("Button_AddMoney");
 			Assert.Equal("700", TestGame.Text("RechargeWindow", "TopRight/NeededExpLabel"));
 			Assert.Equal(4, TestGame.Find("GoodsGrid").transform.childCount);

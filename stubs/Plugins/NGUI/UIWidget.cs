@@ -12,15 +12,9 @@ public class UIWidget : MonoBehaviour
     /// </summary>
     public enum Pivot
     {
-        TopLeft,
-        Top,
-        TopRight,
         Left,
         Center,
         Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
     }
 
     private Color mColor = Color.white;
