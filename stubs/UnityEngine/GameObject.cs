@@ -127,7 +127,8 @@ namespace UnityEngine
 
         /// <summary>
         /// The active scene object of that name: the newest root is searched first and, under an object, the last
-        /// child first, so the most recently opened copy wins.
+        /// child first, so the most recently opened copy wins. A name with '/' is a path, as in Unity: "Row/Button"
+        /// is a Button whose parent is named Row; "/Root/Button" also needs Root to be a root.
         /// </summary>
         public static GameObject Find(string name)
         {
@@ -139,11 +140,20 @@ namespace UnityEngine
             for (int i = objects.Count - 1; i >= 0; i--)
             {
                 GameObject go = objects[i];
-                GameObject found = !go.m_ActiveSelf ? null : go.m_Name == name ? go : FindActive(go.m_Transform.m_Children.ConvertAll(t => t.gameObject), name);
+                GameObject found = !go.m_ActiveSelf ? null : Matches(go, name) ? go : FindActive(go.m_Transform.m_Children.ConvertAll(t => t.gameObject), name);
                 if ((object)found != null)
                     return found;
             }
             return null;
+        }
+
+        static bool Matches(GameObject go, string path)
+        {
+            int slash = path.LastIndexOf('/');
+            if (go.m_Name != path.Substring(slash + 1))
+                return false;
+            Transform parent = go.m_Transform.m_Parent;
+            return slash < 0 || (slash == 0 ? (object)parent == null : (object)parent != null && Matches(parent.gameObject, path.Substring(0, slash)));
         }
 
         /// <summary>
