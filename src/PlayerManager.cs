@@ -67,7 +67,7 @@ public class PlayerManager : IDisposable, ManagerInterface
 	{
 		OnPlayerInfoChangeDelegate handlers;
 		playerEvents.TryGetValue(playerEvent, out handlers);
-		playerEvents[playerEvent] = handlers + handler;
+		playerEvents[playerEvent] = handlers - handler + handler;
 	}
 
 	public void UnRegisterEvent(PlayerEventEnum playerEvent, OnPlayerInfoChangeDelegate handler)

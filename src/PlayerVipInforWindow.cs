@@ -309,6 +309,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
     void IsVip()//VIP玩家的窗口
     {
         IsVipPlayer = true;
+        DisDescripLabel.gameObject.SetActive(false);
         SetVIPNumLocalScale();     
         VIPLevelSpecialHandle();
 
@@ -362,6 +363,8 @@ public class PlayerVipInforWindow : NGUI_windowBase
         }
         else
         {
+            currentVIPNum.spriteName = vipLv.ToString();
+            nextVIPNum.spriteName = (vipLv + 1).ToString();
             VIPLevelSpecialHandle();//处理VIP至尊数
             ShowVipLogo(NextVipRoot, vipLv + 1, 1, true);
             descLabel2.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipwin013");//VIP等级
@@ -390,9 +393,9 @@ public class PlayerVipInforWindow : NGUI_windowBase
             VIPTimeLabel.text = (TimeLeft/(30*24*3600)).ToString();
             LabelDay.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipwin011");
         }
-        else if(TimeLeft > 84600)
+        else if(TimeLeft > 86400)
         {
-            VIPTimeLabel.text = (TimeLeft / 84600).ToString();
+            VIPTimeLabel.text = (TimeLeft / 86400).ToString();
             LabelDay.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipwin008");//day
         }
         else if(TimeLeft > 3600)
@@ -451,11 +454,12 @@ public class PlayerVipInforWindow : NGUI_windowBase
 
     /// <summary>
     /// Clears the highlight from the previously selected tab, then shows the chosen level's
-    /// description and rewards. The selected tab must have been set beforehand, or
-    /// GetButtonIconName returns null and this throws.
+    /// description and rewards. The selected tab must have been set beforehand.
     /// </summary>
     void SetVipInfo(GameObject button, int level)
     {        
+        if (GetButtonIconName() == null)
+            SetButtonIconName(button);
         var glabel = GetButtonIconName().GetComponentInChildren<UILabel>();
         glabel.color = Color.white;
         var gbuttonicontype = GetButtonIconName().GetComponentInChildren<UISlicedSprite>();

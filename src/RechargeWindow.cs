@@ -241,7 +241,7 @@ public class RechargeWindow : NGUI_windowBase
 
         int onwNeedMaxExp = currentVipInfo.MaxExperience;
         Monerynum.text = (currentVipInfo.MaxExperience - playerInfo.VIP_exp).ToString();
-        VIPCurrentExperLabel.text = currentExp + " / " + (currentExp + onwNeedMaxExp);
+        VIPCurrentExperLabel.text = currentExp + " / " + onwNeedMaxExp;
 
         if (playerInfo.VIP_level == 0)
         {

@@ -42,7 +42,9 @@ public class TerritoryControl : ControlBase
 		{
 			territoryWindow.HideWindow(true);
 		}
-		GameManager.GetInstance().UIControlManager.GetControl<TitleWindowControl>().OpenWindow();
+		TitleWindowControl titleControl = GameManager.GetInstance().UIControlManager.GetControl<TitleWindowControl>() as TitleWindowControl;
+		titleControl.OpenWindow();
+		titleControl.titlewin.AddMoneyButton.gameObject.SetActive(true);
 	}
 
 	/// <summary>

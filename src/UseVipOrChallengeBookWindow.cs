@@ -160,12 +160,12 @@ public class UseVipOrChallengeBookWindow : NGUI_windowBase
             }
             else
             {
-                // Non-7 tools are capped by the remaining hunt room. In VIP-card mode this cap is
-                // applied too, so VIP card use is also limited by hunt room.
+                // Non-7 tools are capped by the remaining hunt room. VIP cards have nothing to do
+                // with hunts, so in VIP-card mode the cap is the stock.
                 PlayerDataClass.PlayerInfo playerInfo = GameManager.GetInstance().PlayerManager.playerInfo;
                 var maxHuntTimes = GameManager.GetInstance().PlayerManager.GetUserGradeLimitInfoByLevel(playerInfo.level).MaxHuntTimes;
                 var canUseCount = maxHuntTimes - GameManager.GetInstance().PlayerManager.playerInfo.hunt_count;
-                canUseToolAmount = canUseCount;
+                canUseToolAmount = useToolType == UseToolType.UseVipCard ? mytoolInfo.ToolAmount : canUseCount;
             }
 
             // The dialog maximum is the smaller of the stock and the cap.

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,11 @@ public class TitleBarWindowTests
 	private static bool Active(string name)
 	{
 		return GameObject.Find(name) != null;
+	}
+
+	private static string Sprite(string root, string path)
+	{
+		return TestGame.Find(root).transform.Find(path).GetComponent<UISprite>().spriteName;
 	}
 
 	[Fact]
@@ -69,6 +76,10 @@ public class TitleBarWindowTests
 			game.Click("ButtonReward");
 			Assert.False(Active("RewardWindow"));
 			Assert.Equal(5, game.Server.ToolAmount(6));
+
+			// Under a day left (85000 s) reads in hours.
+			game.Player.VIP_endtime = 85000;
+			Assert.Equal("23", TestGame.Text("PlayerVipInforWindow", "VIPTime/VIPTimeLabel"));
 		}
 	}
 
@@ -84,6 +95,13 @@ public class TitleBarWindowTests
 			Assert.False(Active("ButtonReward"));
 			Assert.StartsWith("VIP 1:", TestGame.Text("PlayerVipInforWindow", "VIPDescriptionLabel"));
 			Assert.Equal("300/100", TestGame.Text("PlayerVipInforWindow", "VipExpLabel"));
+			// With no tab of his own a never-VIP player's tabs show their levels.
+			game.Click("2");
+			Assert.StartsWith("VIP 2:", TestGame.Text("PlayerVipInforWindow", "VIPDescriptionLabel"));
+			game.Click("5");
+			Assert.StartsWith("VIP 5:", TestGame.Text("PlayerVipInforWindow", "VIPDescriptionLabel"));
+			Assert.Equal("SelectedTagBtn1", TestGame.Find("5").GetComponentInChildren<UISlicedSprite>().spriteName);
+			Assert.Equal("TagBtn1", TestGame.Find("2").GetComponentInChildren<UISlicedSprite>().spriteName);
 			game.Click("RechargeButton");
 			Assert.Equal("Month Card", TestGame.Text("UseVipOrChallengeBookWindow", "ToolItem1/LeftItemLabel"));
 		}
@@ -95,7 +113,14 @@ public class TitleBarWindowTests
 		using (TestGame game = new TestGame())
 		{
 			StoreSdk.AnswerPaidForTest(false);
+			// Territory hides the top-up button; back on the main screen it is there again.
+			for (int i = 0; i < 2; i++)
+			{
+				game.Click("TerritoryButton");
+				game.Click("CloseButton");
+			}
 			game.Click("Button_AddMoney");
+			Assert.Equal("300 / 1000", TestGame.Text("RechargeWindow", "VipExpLabel"));
 			Assert.Equal("700", TestGame.Text("RechargeWindow", "TopRight/NeededExpLabel"));
 			Assert.Equal(4, TestGame.Find("GoodsGrid").transform.childCount);
 			Assert.Equal("Month Card", TestGame.Text("GoodsGrid", "GoodButton0/GoodsName"));
@@ -114,9 +139,14 @@ public class TitleBarWindowTests
 			SceneRunner.RunSeconds(4.9f);
 			SceneRunner.RunUntilIdle();
 			Assert.Equal(500, game.Player.RMB_count);
+			StringWriter log = new StringWriter();
+			SceneRunner.Log = log;
 			SceneRunner.RunSeconds(0.2f);
 			SceneRunner.RunUntilIdle();
+			SceneRunner.Log = null;
 			Assert.Equal("800", TestGame.Text("titleWindow", "GoldpaperLabel"));
+			// The bar registered on each visit, but draws the change once.
+			Assert.Single(Regex.Matches(log.ToString(), "金卷更新"));
 			Assert.Equal(1, game.Player.first_pay);
 
 			// An active month card hides the month card goods.
@@ -197,15 +227,23 @@ public class TitleBarWindowTests
 	{
 		using (TestGame game = new TestGame())
 		{
+			// A lapsed VIP 3 at 30/30 hunts: his level's digits, and a card is not capped by the hunt room.
 			game.Player.vaward = -2;
+			game.Player.VIP_endtime = 0;
+			game.Server.State["player"]["VIP_endtime"] = 0;
+			game.Player.hunt_count = 30;
 			game.Click("Button_OpenVip");
+			Assert.Equal("3", Sprite("PlayerVipInforWindow", "CurrentVipRoot/VIPNum"));
+			Assert.Equal("4", Sprite("PlayerVipInforWindow", "TopRightDesc/NextVipRoot/VIPNum"));
 			game.Click("AddVipDaysBtn");
 			Assert.Equal("1", TestGame.Text("UseVipOrChallengeBookWindow", "ToolItem1/LeftItemAcount"));
 			game.Click("ToolItem1");
+			game.Click("MaxButton");
 			game.Click("SureButton");
-			Assert.Equal(2600000 + 30 * 86400, ServerInt(game, "VIP_endtime"));
+			Assert.Equal(30 * 86400, ServerInt(game, "VIP_endtime"));
 			Assert.Equal(0, game.Server.ToolAmount(499));
-			Assert.Equal("2", TestGame.Text("PlayerVipInforWindow", "VIPTime/VIPTimeLabel"));
+			Assert.Equal("30", TestGame.Text("PlayerVipInforWindow", "VIPTime/VIPTimeLabel"));
+			Assert.False(Active("NotVipLabel"));
 			// A card gives the day's gift again, and the open VIP window redraws its button.
 			Assert.True(Active("GetRewardLabel"));
 			Assert.Equal("", TestGame.Text("PlayerVipInforWindow", "ButtonReward/HaveRewardLabel"));
@@ -216,14 +254,14 @@ public class TitleBarWindowTests
 			game.Click("SureButton");
 			Assert.Equal(112, ServerInt(game, "RMB_count"));
 			Assert.Equal("112", TestGame.Text("titleWindow", "GoldpaperLabel"));
-			Assert.Equal(2600000 + 120 * 86400, game.Player.VIP_endtime);
+			Assert.Equal(120 * 86400, game.Player.VIP_endtime);
 
 			game.Click("AddVipDaysBtn");
 			game.Click("ToolItem1");
 			Assert.Equal("Not enough diamonds to buy a VIP card.", TestGame.Banner());
 			Assert.False(Active("OptionDialogWindow"));
 			Assert.Equal(112, ServerInt(game, "RMB_count"));
-			Assert.Equal(2600000 + 120 * 86400, ServerInt(game, "VIP_endtime"));
+			Assert.Equal(120 * 86400, ServerInt(game, "VIP_endtime"));
 		}
 	}
 }
