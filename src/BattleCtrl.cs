@@ -66,19 +66,23 @@ public class BattleCtrl : ControlBase
 	}
 
 	/// <summary>
-	/// For a replay: the old fighters go and the window is built again from the report.
+	/// For a replay: the old fighters and result rows go and the window is built again from the
+	/// report.
 	/// </summary>
 	public void ResetBattleWindow(BattleFightReport report, BattleType type, bool isBossFight, float bossSize)
 	{
-		List<Transform> fighters = new List<Transform>();
-		foreach (Transform fighter in battleWin.battleRoot.transform)
+		List<Transform> children = new List<Transform>();
+		foreach (GameObject parent in new GameObject[] { battleWin.battleRoot, battleWin.rewardGrid.gameObject, battleWin.plantGrid.gameObject })
 		{
-			fighters.Add(fighter);
+			foreach (Transform child in parent.transform)
+			{
+				children.Add(child);
+			}
 		}
-		foreach (Transform fighter in fighters)
+		foreach (Transform child in children)
 		{
-			fighter.parent = null;
-			GameObject.Destroy(fighter.gameObject);
+			child.parent = null;
+			GameObject.Destroy(child.gameObject);
 		}
 		InitBattleWindow(report, type, isBossFight, bossSize);
 	}

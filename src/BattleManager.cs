@@ -310,8 +310,11 @@ public class BattleManager : System.IDisposable, ManagerInterface
         isbattleOver = false;
         IsSkipBattleOver = false;
         currentProcessIndex = -1;
-        // Replay resets only the index and end flags; huihe, lastSide and isLastTurn are left as
-        // the previous playback set them.
+        huihe = 0;
+        lastSide = null;
+        isLastTurn = false;
+        totalCount = 0;
+        myBattlePlantIds = null;
         battleContrl.ResetBattleWindow(GeneralBattleData, battletype, IsBossFight, BossSize);
 	    PlayBattleStartAnimation();
     }
@@ -620,6 +623,7 @@ public class BattleManager : System.IDisposable, ManagerInterface
         IsPVE = true;
 		totalCount = 0 ;
         huihe = 0 ;
+        lastSide = null;
         PlantID=0;
         myBattlePlantIds = null;
         GameManager.GetInstance().AudioManager.CreateBackMusic("bgm_music");

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The battle window: the title bar, the battle root that holds the fighters, and the result
-/// panel. Its buttons go to BattleCtrl: SkipButton skips the replay, the result's CloseButton
-/// closes the battle.
+/// panel. Its buttons go to BattleManager and BattleCtrl: SkipButton skips the replay, the
+/// result's ReplayButton plays the battle again, its CloseButton closes the battle.
 /// </summary>
 public class BattleWindow : NGUI_windowBase
 {
@@ -32,6 +32,11 @@ public class BattleWindow : NGUI_windowBase
 		{
 			GameManager.GetInstance().AudioManager.AddSound("button_normal");
 			GameManager.GetInstance().BattleManager.SkipBattle();
+		}
+		else if (gameObjName == "ReplayButton")
+		{
+			GameManager.GetInstance().AudioManager.AddSound("button_normal");
+			GameManager.GetInstance().BattleManager.ReStartPlayBattle();
 		}
 		else if (gameObjName == "CloseButton")
 		{

@@ -224,6 +224,47 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void NextBattleCountsItsRoundsFromOne()
+	{
+		using (TestGame game = new TestGame())
+		{
+			// The first battle ends on the defenders' side, the next one starts on the assailants'.
+			for (int i = 0; i < 2; i++)
+			{
+				Battle(BattleType.Myhunt, Report(0, A(101, 1, 150), D(1, 101, 250)));
+				SceneRunner.RunSeconds(3f);
+				Assert.Equal("1 / 1", Round());
+				CloseBattle();
+			}
+		}
+	}
+
+	[Fact]
+	public void ReplayPlaysFromRoundOneAndRewardsOnce()
+	{
+		using (TestGame game = new TestGame())
+		{
+			string ids = null;
+			game.Game.NetWorkManager.AddNetMessageReceiveEvent((node, state) => ids = node.ID == (int)NetDefine.UpdateBattleOrgInfo ? (string)node.postData["org_ids"] : ids);
+			StartHunt(game);
+			SceneRunner.RunSeconds(30f);
+			int total = game.Game.BattleManager.totalCount;
+			game.Click("ReplayButton");
+			SceneRunner.RunSeconds(0.6f);
+			Assert.Equal("1 / " + total, Round());
+			SceneRunner.RunSeconds(30f);
+
+			Assert.Equal(total + " / " + total, Round());
+			Assert.True(TestGame.Find("Win").activeSelf);
+			Assert.Equal(0, TestGame.Find("Rewards").transform.childCount);
+			Assert.Equal(2, TestGame.Find("Plants").transform.childCount);
+			Assert.Equal("102,103", ids);
+			Assert.Equal(7, game.Server.ToolAmount(1));
+			Assert.Equal(7, game.Game.WareHouseManager.GetMyToolInfoByIDfromWareHouse(1).ToolAmount);
+		}
+	}
+
+	[Fact]
 	public void ReportThatFailsToParseShowsNoWindow()
 	{
 		using (TestGame game = new TestGame())
