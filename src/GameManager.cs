@@ -94,6 +94,7 @@ public class GameManager : MonoBehaviour
 		NetWorkManager.CleanNetNodeList();
 		NetWorkManager.SetFullScreentLoading(true);
 		PlayerManager.CreateGetPlayerInfoRequest(null);
+		(UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl).CreateGrowUpStoreRequest(null);
 		WareHouseManager.CreateGetWareHouseInfoRequest(delegate(object obj)
 		{
 			(UIControlManager.GetControl<MainWindowControl>() as MainWindowControl).OpenWindow();

@@ -123,7 +123,6 @@ public class GrowUpStoreWindowControl : ControlBase
 
 						// A newly unlocked entry starts Ready with a fixed 3600-second (one hour)
 						// countdown unless the server list already has it.
-						myGrowUpStoreDataList = myGrowUpStoreDataList ?? new Dictionary<int, GrowUpStoreInfo>();
 						if(!myGrowUpStoreDataList.ContainsKey((int)eventId))
 						{
 							myGrowUpStoreDataList.Add((int)eventId,
@@ -358,6 +357,8 @@ public class GrowUpStoreWindowControl : ControlBase
 
 			if(GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
 			{
+					int gid = (int)netNode.postData["gid"];
+					myGrowUpStoreDataList[gid] = new GrowUpStoreInfo(gid, (int)GrowUpStoreState.Bought, myGrowUpStoreDataList[gid].Time);
 					if(netNode.onLoadRequestFinish != null)
 					{
 						netNode.onLoadRequestFinish(netNode);

@@ -41,14 +41,15 @@ public class NGUI_contentBase1 : pvz_monobase
 	}
 
 	/// <summary>
-	/// Makes sure the page has button number buttonIndex; overrides fill it for data item index.
+	/// Makes sure the page has button number buttonIndex, named after its data index so names stay
+	/// unique across pages; overrides fill it for data item index.
 	/// </summary>
 	public virtual void CreateButton(int index, GameObject page, int buttonIndex)
 	{
 		while (page.transform.childCount <= buttonIndex)
 		{
 			GameObject each = NGUITools.AddChild(page, buttonTemplate);
-			each.name = buttonTemplate.name + (page.transform.childCount - 1);
+			each.name = buttonTemplate.name + (index - buttonIndex + page.transform.childCount - 1);
 			each.SetActive(true);
 			initAllButton(each);
 		}

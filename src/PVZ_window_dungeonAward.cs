@@ -93,8 +93,9 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
         InitAwardInfo();
         if (AwardState.integral != 0)
         {
-            // With integral 0 nothing is left to claim, so no item icons are built.
-            InitAwardButton(0,FinishAwardInfo);
+            // With integral 0 nothing is left to claim, so no item icons are built; otherwise the
+            // current box's items are.
+            InitAwardButton(Array.IndexOf(Boxs, GetCurrentbox()),FinishAwardInfo);
         }
         InitProgressbar();
         InitGetAwardButton();
@@ -595,7 +596,8 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
                 break;
             case "AwardMedal":
                 // Unlike the completion tab, this path doesn't call InitAllData, so the medal list
-                // and the item icons stay as they were built earlier.
+                // stays as it was built earlier; the item icons are rebuilt for the current box.
+                InitAwardButton(Array.IndexOf(Boxs, GetCurrentbox()), MedalAwardInfo);
                 if (AwardState.medal == 0)
                 {
                     for (int i = 0; i < Boxs.Length; i++)

@@ -84,10 +84,11 @@ public class TerritoryPlantTipsWindow : pvz_monobase {
        plantGrade_label.text = "Lv. " + orginfo.grade.ToString();
        fightNum.ShowBigNumber(orginfo.fighting.ToString());
 
-       // With zero soul the star icon is not enabled here and a text label replaces the count,
-       // shifted into the icon's place.
+       // With zero soul the star icon is hidden and a text label replaces the count, shifted into
+       // the icon's place.
        if (orginfo.soul == 0)
        {
+           stars.gameObject.SetActive(false);
            starNum.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@IOS245");
            starNum.transform.localPosition = new Vector3(15,-3,-20);
        }

@@ -284,7 +284,7 @@ public class BattleTests
 	{
 		using (TestGame game = new TestGame())
 		{
-			Func<int, bool> unlocked = gid => (GameServer.ToInt(game.Server.Player["gu_state"]) & 1 << gid) != 0;
+			Func<int, bool> unlocked = gid => (game.Player.gu_state & 1 << gid) != 0;
 			// Both plants die, the second in the last step.
 			Battle(BattleType.Myhunt, Report(0, A(101, 1, 150), D(1, 101, 0), D(2, 102, 0)));
 			SceneRunner.RunSeconds(3f);
@@ -297,6 +297,8 @@ public class BattleTests
 			SceneRunner.RunSeconds(3f);
 			Assert.Equal(2, game.Game.BattleManager.PveBattleFailTimes);
 			Assert.True(unlocked((int)GrowUpStoreEventType.BattleBackFailTwoTimes));
+			// The shop list loaded at start pops up with the new row.
+			Assert.Equal("2 3 9 10 6", string.Join(" ", Array.ConvertAll(TestGame.Find("Grid").GetComponentsInChildren<GrowUpStoreGoodsItem>(), row => row.name)));
 			CloseBattle();
 
 			Assert.False(unlocked((int)GrowUpStoreEventType.BattleBackTerritory));

@@ -23,7 +23,7 @@ public class MineAndRankTests
 			Assert.Null(GameObject.Find("MainWindow"));
 			Assert.Equal("1", TestGame.Text("JewelMineWindow", "LevelLabel"));
 			Assert.Equal("5", TestGame.Text("JewelMineWindow", "CountLabel"));
-			Assert.Equal("3", TestGame.Text("JewelMineWindow", "CanBuyLabel"));
+			Assert.Equal("4", TestGame.Text("JewelMineWindow", "CanBuyLabel"));
 			Assert.Equal("3/3", TestGame.Text("Zombie1", "Hp"));
 
 			game.Click("Zombie1");
@@ -49,19 +49,23 @@ public class MineAndRankTests
 	{
 		using (TestGame game = new TestGame())
 		{
+			// The seed's attempts and all those to buy beat the three zombies of hp 3.
 			game.Click("JewelMineButton");
-			foreach (LitJson.JsonData zombie in game.Server.State["mine"]["zombies"])
+			for (int buy = 0; buy < 4; buy++)
 			{
-				zombie["hp"] = (int)zombie["pos"] == 0 ? 1 : 0;
+				game.Click("BuyCountButton");
 			}
-			game.Click("Zombie0");
+			for (int hit = 0; hit < 9; hit++)
+			{
+				game.Click("Zombie" + hit / 3);
+			}
 			Assert.Equal(2, (int)game.Server.State["mine"]["level"]);
 			Assert.Equal("2", TestGame.Text("JewelMineWindow", "LevelLabel"));
 			Assert.Equal("4/4", TestGame.Text("Zombie0", "Hp"));
 			Assert.Equal("Red Gem", TestGame.Text("RewardSlot0", "Label"));
 			Assert.Equal("x5", TestGame.Text("RewardSlot1", "Num"));
-			// The hit's ore, the clear reward's ore.
-			Assert.Equal(6, game.Game.WareHouseManager.GetMyToolInfoByIDfromWareHouse(24).ToolAmount);
+			// The hits' ore (two a hit on the special zombie), the clear reward's ore.
+			Assert.Equal(17, game.Game.WareHouseManager.GetMyToolInfoByIDfromWareHouse(24).ToolAmount);
 			game.Click("ConfirmButton");
 			Assert.Null(GameObject.Find("JewelMinePassLevelWindow"));
 		}

@@ -146,9 +146,15 @@ public class TaskAndTerritoryTests
 			Assert.Equal("05-01 12:20", item.TimeLabel.text);
 			Assert.Equal("You raided the territory of [ff0000]Ivy[-]", item.MsgLabel.text);
 
+			// The tips of a plant with soul, then of Thornback's soulless one: no star.
+			game.Press("Plant0", true);
+			game.Press("Plant0", false);
 			Assert.True(UICamera.Click(TestGame.Find("Msg0").transform.Find("RevengeButton").gameObject));
 			SceneRunner.RunUntilIdle();
 			Assert.Equal("Thornback", TestGame.Text("TerritoryWindow", "OwnerLabel"));
+			game.Press("Plant0", true);
+			Assert.Equal("No soul", TestGame.Text("PlantTips", "StarNumLabel"));
+			Assert.Null(GameObject.Find("Stars"));
 			Assert.Equal("Thornback", TestGame.Text("titleWindow", "NameLabel"));
 			Assert.Null(GameObject.Find("MsgWindow"));
 

@@ -53,6 +53,9 @@ public class WareHouseTests
 			Assert.Equal(game.Game.OrganismManager.GetQulityColorByQualityId(3), Cell(1).background.color);
 
 			game.Click("Tools");
+			// Four pages of 12 hold the 40 opened tool cells.
+			Assert.Equal(48, TestGame.Find("Content").GetComponentsInChildren<WareHouseContentButton>().Length);
+			Assert.False(Cell(39).isLock);
 			Assert.Equal("Challenge Book", Cell(0).toolName.text);
 			Assert.Equal("X3", Cell(0).toolNum.text);
 			Assert.Equal("Time Sand", Cell(3).toolName.text);
@@ -78,7 +81,7 @@ public class WareHouseTests
 			plants[2].HpMax = "0";
 			game.Click("WareHouseButton");
 
-			// 5 plants, 8 opened cells, 12 cells.
+			// 5 plants, 8 opened cells, 12 cells a page.
 			Assert.Equal(plants[4], Cell(4).orgInfo);
 			Assert.False(Cell(4).isLock);
 			Assert.Null(Cell(5).orgInfo);
@@ -210,6 +213,7 @@ public class WareHouseTests
 			// Medals: 7 of scene 1's medal tool against the table's 5 / 10 / 20 / 30.
 			game.Click("AwardMedal");
 			Assert.Equal("7", TestGame.Text("PVZ_window_dungeonAward", "currentfinish"));
+			Assert.Equal("Challenge Book", TestGame.Text("root", "0/name"));
 			Assert.Equal("30", TestGame.Text("box3", "box4num"));
 			Assert.True(Clickable("ButtonAward"));
 			// Claimed, the medal tab is redrawn: 7 medals do not reach the next box's 10.
@@ -228,6 +232,10 @@ public class WareHouseTests
 			Assert.Equal(Color.white, BoxBack(1));
 			Assert.Equal(Color.gray, BoxBack(0));
 			Assert.True(Clickable("ButtonAward"));
+			// Claimed, the redrawn tab still previews the chosen box.
+			game.Click("ButtonAward");
+			game.Click("OkButton");
+			Assert.Equal("Growth Potion", TestGame.Text("root", "0/name"));
 			game.Click("box2");
 			Assert.False(Clickable("ButtonAward"));
 			game.Click("closed");

@@ -163,6 +163,11 @@ public class WheelAndShopTests
 
 			game.Click("CloseButton");
 			Assert.Null(GameObject.Find("GrowUpStoreWindow"));
+
+			// The pop-up of an unlock shows the stored list, the row bought above grey.
+			(game.Game.UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl).TriggerEvent(GrowUpStoreEventType.BattleBackFailTwoTimes);
+			SceneRunner.RunUntilIdle();
+			Assert.Equal("GrayButton", TestGame.Find("2").transform.Find("BuyButton/Background").GetComponent<UISprite>().spriteName);
 		}
 	}
 
@@ -189,7 +194,8 @@ public class WheelAndShopTests
 			GrowUpStoreWindowControl control = game.Game.UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl;
 			Dictionary<int, GrowUpStoreInfo> parsed = null;
 			NetRequestNode node = new NetRequestNode(null, "GetGrShop", (int)NetDefine.GetGrShop, "", null);
-			node.FormatResultText = "{\"sshop\":\"4,1,3;5,1;x;7,2,1;\"}";
+			node.FormatResultText = "{\"sshop\":\"4,1,3603;5,1;x;7,2,1;\"}";
+			game.Player.gu_state = 0;
 			node.JsonData = JSONObject.Parse(node.FormatResultText);
 			node.onLoadRequestFinish = obj => parsed = obj as Dictionary<int, GrowUpStoreInfo>;
 			control.ReceiveNetMessage(node, net_state.AllOver);
@@ -197,9 +203,10 @@ public class WheelAndShopTests
 			Assert.Equal(new[] { 4, 7 }, parsed.Keys);
 			Assert.Equal(2, parsed[7].State);
 			Assert.Equal((1 << 4) | (1 << 7), game.Player.gu_state);
-			Assert.Equal(3, control.GetGrowUpStoreLeftTime());
+			// The countdown takes the largest time, above the hour of the list loaded at start.
+			Assert.Equal(3603, control.GetGrowUpStoreLeftTime());
 			SceneRunner.RunSeconds(3.5f);
-			Assert.Equal(0, control.GetGrowUpStoreLeftTime());
+			Assert.Equal(3600, control.GetGrowUpStoreLeftTime());
 		}
 	}
 
