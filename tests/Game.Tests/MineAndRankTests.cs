@@ -63,6 +63,8 @@ public class MineAndRankTests
 			Assert.Equal("2", TestGame.Text("JewelMineWindow", "LevelLabel"));
 			Assert.Equal("4/4", TestGame.Text("Zombie0", "Hp"));
 			Assert.Equal("Red Gem", TestGame.Text("RewardSlot0", "Label"));
+			// The special zombie's kill gives a gem of the tool table.
+			Assert.Equal("Blue Gem", TestGame.Text("Reward53", "name"));
 			Assert.Equal("x5", TestGame.Text("RewardSlot1", "Num"));
 			// The hits' ore (two a hit on the special zombie), the clear reward's ore.
 			Assert.Equal(17, game.Game.WareHouseManager.GetMyToolInfoByIDfromWareHouse(24).ToolAmount);
