@@ -91,17 +91,16 @@ namespace UnityEngine
         /// <summary>
         /// The world-space box around the collider.
         /// </summary>
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        public virtual Bounds bounds => new Bounds(Vector3.zero);
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
         /// <summary>
-        /// The world-space box, for an unrotated collider.
+        /// The world-space size of the box, for an unrotated collider.
         /// </summary>
-        public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
+        public override Bounds bounds => new Bounds(Vector3.Scale(size, transform.lossyScale));
     }
 }

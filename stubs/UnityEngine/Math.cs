@@ -202,16 +202,14 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// An axis-aligned box in world space.
+    /// An axis-aligned box in world space; the game reads only its size.
     /// </summary>
     public struct Bounds
     {
-        public Vector3 center;
         public Vector3 size;
 
-        public Bounds(Vector3 center, Vector3 size)
+        public Bounds(Vector3 size)
         {
-            this.center = center;
             this.size = size;
         }
     }
