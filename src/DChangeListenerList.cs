@@ -6,9 +6,8 @@ public class DChangeListenerList : ChangeListenerList, DChangeListener
 	/// 添加监听器*/
 	public void addListener (DChangeListener listener)
 	{	 
-		// Unlike the base addListener, this one does not filter duplicates, so a listener added
-		// twice is notified twice.
-		if (listener != null) {
+		// As in the base addListener, a listener added twice is notified once.
+		if (listener != null && !listenerArray.contain (listener)) {
 			listenerArray.add (listener);
 		}
 	}

@@ -112,8 +112,7 @@ public class TaskManager : IDisposable, ManagerInterface
 		taskActConfig.LoadConfig(TaskType.ActiveTask);
 		GameManager.GetInstance().WindowEventManager.RegisterUIMessage(OnRecieveUIMessageHandle);
 		GameManager.GetInstance().NetWorkManager.AddNetMessageReceiveEvent(NetMessageRecieveEvent);
-		// A player level change refetches the task list; Dispose does not remove this
-		// subscription.
+		// A player level change refetches the task list; Dispose removes this subscription.
 		GameManager.GetInstance().PlayerManager.RegisterEvent(PlayerEventEnum.LevelChange,OnTaskListChange);
 	}
 
@@ -142,6 +141,7 @@ public class TaskManager : IDisposable, ManagerInterface
 		
 		GameManager.GetInstance().WindowEventManager.UnRegisterUIMessage(OnRecieveUIMessageHandle);
 		GameManager.GetInstance().NetWorkManager.RemoveNetMessageReceiveEvent(NetMessageRecieveEvent);
+		GameManager.GetInstance().PlayerManager.UnRegisterEvent(PlayerEventEnum.LevelChange,OnTaskListChange);
 	}
 
 	public void OnRecieveUIMessageHandle(NGUIMessage message)
@@ -243,15 +243,14 @@ public class TaskManager : IDisposable, ManagerInterface
 	}
 	void NetMessageRecieveEvent(NetRequestNode netRequest, net_state state)
 	{			
-		// The lists are cleared before the reply is checked, so a failed fetch leaves all three
-		// empty.
+		// The lists are cleared only once the reply is checked, so a failed fetch keeps them.
 		if (netRequest.ID == 200)
 		{
-			grouthTaskList.Clear();
-			dailyTaskList.Clear();
-			activeTaskList.Clear();
 			if(GameManager.GetInstance().NetWorkManager.CheckNetDataException(netRequest))
 			{
+				grouthTaskList.Clear();
+				dailyTaskList.Clear();
+				activeTaskList.Clear();
 				TaskInfoNetData taskInfoNetData = JsonMapper.ToObject<TaskInfoNetData>(netRequest.FormatResultText);
 				foreach(SomeTaskInfoNetData someTaskInfoNetData in taskInfoNetData.task_list)
 				{	

@@ -48,10 +48,14 @@ public class TimerManager : pvz_monobase, IDisposable, ManagerInterface
 	
 	public void AddUpdateEvent(UpdateEventParameter updateEvent)
 	{
-		if(updateEvent != null && !DoUpdateEvent.Contains(updateEvent))
+		if(updateEvent != null)
 		{
+			// An entry removed but still listed is made live again, not added twice.
 			updateEvent.IsLive = true;
-			DoUpdateEvent.Add(updateEvent);
+			if(!DoUpdateEvent.Contains(updateEvent))
+			{
+				DoUpdateEvent.Add(updateEvent);
+			}
 		}
 	}
 	

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 using System.Timers;
 
 using UnityEngine;
@@ -136,7 +137,7 @@ public class UnityUtilty
                         {
                             indexNum[i].text = "[000000]" + num2;
                         }
-                        if (i == 1)
+                        if (i >= 1)
                         {
                             indexNum[i].transform.localPosition = new Vector3(indexNum[i].transform.localPosition.x + 5f, indexNum[i].transform.localPosition.y, indexNum[i].transform.localPosition.z);
                             indexNum[i].text = "[FF0000]" + num2;
@@ -195,18 +196,18 @@ public class UnityUtilty
 	/// <param name="sourceStr">Source string.</param>
 	public static string JsonCharFilter(string sourceStr)
     {
-        string text = sourceStr.Replace("\b", "\\\b");
-        text = text.Replace("\t", "\\\t");
-        text = text.Replace("\n", "\\\n");
-        text = text.Replace("\n", "\\\n");
-        text = text.Replace("\f", "\\\f");
-        text = text.Replace("\r", "\\\r");
+        string text = sourceStr.Replace("\b", "\\b");
+        text = text.Replace("\t", "\\t");
+        text = text.Replace("\n", "\\n");
+        text = text.Replace("\n", "\\n");
+        text = text.Replace("\f", "\\f");
+        text = text.Replace("\r", "\\r");
         string text2 = text;
         for (int i = 0; i < text2.Length; i++)
         {
             char c = text2[i];
-            // Every character outside printable ASCII, including the control characters escaped
-            // above, becomes a space; this also affects non-ASCII text such as Chinese.
+            // Every character outside printable ASCII left after the escapes above becomes a space;
+            // this also affects non-ASCII text such as Chinese.
             if (c < '!' || c > '~')
             {
                 text = text.Replace(c, ' ');
@@ -215,6 +216,9 @@ public class UnityUtilty
         text = text.TrimStart(new char[0]);
         return text;
     }
+
+	// A null after ':', ',' or '[' and before ',', '}' or ']': a JSON null value.
+	private const string JsonNullValue = @"(?<=[:,\[]\s*)null(?=\s*[,}\]])";
 
 	/// <summary>
 	/// Formats the json data。用以替换服务器返回数据中的不规则字符
@@ -225,11 +229,10 @@ public class UnityUtilty
 	{
         if (Replace != 1)
         {
-            // This is a plain text replace, so "null" inside any string value or key is replaced
-            // as well.
-            return sourceStr.Replace("null", "0");
+            // Only a null that stands as a value is replaced; a word holding "null" keeps it.
+            return Regex.Replace(sourceStr, JsonNullValue, "0");
         }
-        return sourceStr.Replace("null", "\"\"");
+        return Regex.Replace(sourceStr, JsonNullValue, "\"\"");
     }
 
 	//----------------------服务器数据处理----------------
@@ -355,11 +358,8 @@ public class UnityUtilty
 			val = "keyIsEmpty";
 		}
 
-		// This removes the quotes around a JSON string value by turning quotes into spaces,
-		// trimming, then turning spaces back; spaces inside the value also become quotes.
-		val = val.Replace("\"", " ");
-		val = val.Trim();
-		val = val.Replace(" ", "\"");
+		// This removes the quotes around a JSON string value; quotes and spaces inside it stay.
+		val = val.Trim('"');
 		try
 		{
 			// Wrapping the value in a one-element JSON array lets LitJson decode escape sequences;

@@ -50,7 +50,7 @@ public class HelperTests
 	}
 
 	[Fact]
-	public void DoubleListenersKeepDuplicatesAndRejectPlainListeners()
+	public void DoubleListenersAreCalledOnceAndRejectPlainListeners()
 	{
 		List<string> calls = new List<string>();
 		DChangeListenerList list = new DChangeListenerList();
@@ -58,7 +58,7 @@ public class HelperTests
 		list.addListener((DChangeListener)a);
 		list.addListener((DChangeListener)a);
 		list.change(this, 1, 2.5);
-		Assert.Equal(new[] { "a2.5", "a2.5" }, calls);
+		Assert.Equal(new[] { "a2.5" }, calls);
 
 		list.addListener((ChangeListener)new ChangeAdapter());
 		Assert.Throws<InvalidCastException>(() => list.change(this, 1, 3.0));
@@ -81,10 +81,10 @@ public class HelperTests
 	{
 		Assert.Equal("{\"a\":\"\"}", UnityUtilty.FormatJsonData("{\"a\":null}", 1));
 		Assert.Equal("{\"a\":0}", UnityUtilty.FormatJsonData("{\"a\":null}", 0));
-		Assert.Equal("a\\ b c", UnityUtilty.JsonCharFilter(" a\tb\u00e9c"));
+		Assert.Equal("a\\tb c", UnityUtilty.JsonCharFilter(" a\tb\u00e9c"));
 
-		string json = "{\"list\":[{\"x\":1},{\"inner\":{\"name\":\"pea\"}}]}";
-		Assert.Equal("pea", UnityUtilty.getValueByKey(json, "name"));
+		string json = "{\"list\":[{\"x\":1},{\"inner\":{\"name\":\"snow pea\"}}]}";
+		Assert.Equal("snow pea", UnityUtilty.getValueByKey(json, "name"));
 		Assert.Equal("1", UnityUtilty.getValueByKey(json, "x"));
 		Assert.Equal("keyIsEmpty", UnityUtilty.getValueByKey(json, "missing"));
 	}

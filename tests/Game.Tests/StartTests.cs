@@ -152,6 +152,13 @@ public class StartTests
 			game.Game.TimerManager.AddUpdateEvent(tick);
 			SceneRunner.RunFrames(10);
 			Assert.Equal(3, ticks);
+
+			// Removed and added again before the next frame, it keeps running.
+			game.Game.TimerManager.AddUpdateEvent(tick);
+			game.Game.TimerManager.ReMoveUpdateEvent(tick);
+			game.Game.TimerManager.AddUpdateEvent(tick);
+			SceneRunner.RunFrames(2);
+			Assert.Equal(5, ticks);
 		}
 	}
 

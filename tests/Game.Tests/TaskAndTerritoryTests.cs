@@ -204,6 +204,8 @@ public class TaskAndTerritoryTests
 			Assert.Equal("[000000]3.20x10  E8[FF0000] - 2.50E8", baseNum.text);
 			Assert.Equal("[000000]7", indexes[0].text);
 			Assert.Equal(50.9f, indexes[0].transform.localPosition.x, 3);
+			UnityUtilty.FormatBigNum(baseNum, indexes, new[] { "3200000000000000", "250000000", "3200000000000000" }, 16f);
+			Assert.Equal("[FF0000]7", indexes[2].text);
 		}
 	}
 
