@@ -11,7 +11,7 @@ public class GrowUpStoreWindowControl : ControlBase
 {
 	GrowUpStoreConfig myGrowUpStoreConfig;
 
-	Dictionary<int , GrowUpStoreInfo> myGrowUpStoreDataList;
+	Dictionary<int , GrowUpStoreInfo> myGrowUpStoreDataList = new Dictionary<int, GrowUpStoreInfo>();
 
 	GrowUpStoreWindow growUpStoreWin;
 
@@ -47,9 +47,10 @@ public class GrowUpStoreWindowControl : ControlBase
 
 					if(storeLeftTime <= 0)
 					{
-						// The tick removes itself at zero, but updateEvent stays non-null, so
-						// AddUpdateEvent will not register a new one later.
+						// The tick removes itself at zero and clears updateEvent, so a later
+						// AddUpdateEvent registers a new one.
 						GameManager.GetInstance().TimerManager.ReMoveUpdateEvent(updateEvent);
+						updateEvent = null;
 					}
 				}
 			});
@@ -212,7 +213,7 @@ public class GrowUpStoreWindowControl : ControlBase
 	//初始化商品
 	void InitGrowUpStoreInfo(string growupstoreData)
 	{
-		// An empty string keeps the old list (possibly null) but still refreshes the countdown.
+		// An empty string keeps the old list but still refreshes the countdown.
 		if(!string.IsNullOrEmpty(growupstoreData))
 		{
 			myGrowUpStoreDataList = new Dictionary<int, GrowUpStoreInfo>();

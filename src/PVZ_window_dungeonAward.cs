@@ -565,9 +565,9 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
                 break;
             case "AwardFinish":
                 // Rebuilds the texts and lists before the completion-only locking, which tests
-                // Progressbarvalue rather than integral.
+                // integral, as begin does.
                 InitAllData();
-                if (Progressbarvalue == 0)
+                if (AwardState.integral == 0)
                 {
                     for (int i = 0; i < Boxs.Length; i++)
                     {
@@ -754,7 +754,7 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
     //物品图标初始化
     private void InitAwardButton(int index,List<FinishAward> AwardInfo)
     {
-        for (int i = 0; i < root.transform.childCount; i++)
+        for (int i = root.transform.childCount - 1; i >= 0; i--)
         {
             GameObject g = root.transform.GetChild(i).gameObject;
             // Detaching first takes the object out of the grid at once, since Destroy only happens
@@ -762,7 +762,7 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
             g.transform.parent = null;
             GameObject.Destroy(g);
         }
-        for (int i = 0; i < root.transform.childCount; i++)
+        for (int i = root.transform.childCount - 1; i >= 0; i--)
         {
             GameObject g = root.transform.GetChild(i).gameObject;
             g.transform.parent = null;

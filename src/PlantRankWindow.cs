@@ -116,7 +116,7 @@ public class PlantRankWindow: NGUI_windowBase
 					isUpdating = true;
 					scrollTime = 0;
 
-					if(isendPlantRank)
+					if(isendPlantRank && currentRankInterval * 30 >= plantrankData.orgs.Count)
 					{
 						return;
 					}
@@ -129,7 +129,7 @@ public class PlantRankWindow: NGUI_windowBase
 					isScrolling = true;
 					isRequesting = true;
 					//预测下一页越界  
-					if ( currentRankInterval > plantrankData.orgs.Count / 30)
+					if ( (currentRankInterval - 1) * 30 >= plantrankData.orgs.Count)
 					{
 
 						GameManager.GetInstance().OrganismManager.GetOrgFightRank(currentRankInterval, (obj) =>

@@ -69,13 +69,19 @@ public class PlayerInfoRank :NGUI_buttonBase
         if (orgDate == 1)
         {
             first.gameObject.SetActive(true);
+            second.gameObject.SetActive(false);
+            third.gameObject.SetActive(false);
         }
         else if (orgDate == 2)
         {
+            first.gameObject.SetActive(false);
             second.gameObject.SetActive(true);
+            third.gameObject.SetActive(false);
         }
         else if (orgDate == 3)
         {
+            first.gameObject.SetActive(false);
+            second.gameObject.SetActive(false);
             third.gameObject.SetActive(true);
         }
         else

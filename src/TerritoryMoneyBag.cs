@@ -100,18 +100,13 @@ public class TerritoryMoneyBag : NGUI_buttonBase
 
         tmp_gameObject.transform.parent = transform;
         tmp_hitTextCtrl.label.pivot = UIWidget.Pivot.Left;//金币因为带图标这里是left
-        tmp_gameObject.transform.localPosition = new Vector3(tmp_gameObject.transform.parent.localPosition.x,
-            tmp_gameObject.transform.parent.localPosition.y + tmpPositionY_offset,
-            tmp_gameObject.transform.parent.localPosition.z - 10);
+        tmp_gameObject.transform.localPosition = new Vector3(0, tmpPositionY_offset, -10);
         tmp_gameObject.transform.localScale = new Vector3(.45f, .45f, 1);
 
 
         tmp_gameObject2.transform.parent = transform;
-        // The icon sits 6 units left of the text; its z comes from the first widget's parent,
-        // which is the same transform.
-        tmp_gameObject2.transform.localPosition = new Vector3(tmp_gameObject2.transform.parent.localPosition.x-6,
-            tmp_gameObject2.transform.parent.localPosition.y + tmpPositionY_offset,
-            tmp_gameObject.transform.parent.localPosition.z - 10);
+        // The icon sits 6 units left of the text.
+        tmp_gameObject2.transform.localPosition = new Vector3(-6, tmpPositionY_offset, -10);
         tmp_gameObject2.transform.localScale = new Vector3(.45f, .45f, 1);
 
     }

@@ -41,6 +41,7 @@ public class TerritoryPlantTipsWindow : pvz_monobase {
        {
            return;
        }
+       isShowing = false;
 
        // Shrinks from the current scale to 0.3 over 0.3 s via ChangeWindowSize, then deactivates
        // in SetHelpTipsWindowStateFalse.

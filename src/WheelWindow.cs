@@ -195,9 +195,9 @@ public class WheelWindow : NGUI_windowBase
 				indexA = i; 
 			}
 		}
-		// If the tool's id is on the wheel but with a different amount, the spin is skipped and
-		// the reward is shown at once. An empty reward list throws at reward[indexA].
-		if (i == dialInfoDate.reward.Count && dialInfoDate.reward [indexA].id == getLotteryInfoDate.tools [0].id && dialInfoDate.reward [indexA].amount != getLotteryInfoDate.tools [0].amount) {
+		// If no slot holds the tool with its amount (its id is not on the wheel, or only with a
+		// different amount), the spin is skipped and the reward is shown at once.
+		if (i == dialInfoDate.reward.Count) {
 			isOn = false;
 			StartCoroutine (OpenRewardInfoWinodw ());
 		}

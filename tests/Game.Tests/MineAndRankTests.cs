@@ -190,6 +190,14 @@ public class MineAndRankTests
 			Drag(game, 0.99f);
 			Assert.Equal(4, fetched);
 			Assert.Equal("91", TestGame.Text("PlaInfo0", "RowRank"));
+
+			// Back a page and forward again: the last page comes from memory.
+			Drag(game, 0.01f);
+			Assert.Equal("61", TestGame.Text("PlaInfo0", "RowRank"));
+			Drag(game, 0.99f);
+			Assert.Equal("91", TestGame.Text("PlaInfo0", "RowRank"));
+			Assert.Null(GameObject.Find("PlaInfo10"));
+			Assert.Equal(4, fetched);
 		}
 	}
 }

@@ -111,8 +111,10 @@ public class TaskAndTerritoryTests
 			SceneRunner.RunSeconds(0.5f);
 			Assert.Null(GameObject.Find("PlantTips"));
 
-			// The reply's money is a string and its honor a number; both are added.
+			// The reply's money is a string and its honor a number; both are added, shown above the bag.
+			TestGame.Find("MoneyBag").transform.localPosition = new Vector3(200, 100, 0);
 			game.Click("MoneyBag");
+			Assert.Equal(new Vector3(0, 80, -10), TestGame.Find("MoneyBag").transform.Find("hitNumLabel").localPosition);
 			Assert.Equal("16800", TestGame.Text("titleWindow", "GoldcoinLabel"));
 			Assert.Equal("246", TestGame.Text("titleWindow", "GoldpaperLabel"));
 			Assert.Equal("+4800", TestGame.Text("MoneyBag", "hitNumLabel/Label"));

@@ -7,16 +7,17 @@ using Xunit;
 /// <summary>
 /// Boots the game as the host does: a fresh scene, the game server stand-in in-process on a free
 /// port (seeded from player.json), the GameManager object with the settings pointed at that
-/// server, then frames until the network is idle.
+/// server, then frames until the network is idle. seed, when given, changes the server's state first.
 /// </summary>
 public sealed class TestGame : IDisposable
 {
 	public readonly GameServer Server;
 
-	public TestGame()
+	public TestGame(Action<LitJson.JsonData> seed = null)
 	{
 		SceneRunner.Reset();
 		Server = new GameServer(GameServer.FreePort(), null);
+		seed?.Invoke(Server.State);
 		Server.Start();
 		new GameObject("GameManager").AddComponent<GameManager>();
 		Game.GameSettingManager.ServerPath = "http://127.0.0.1:" + Server.Port;

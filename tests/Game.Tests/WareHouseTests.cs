@@ -248,6 +248,18 @@ public class WareHouseTests
 				Assert.Equal(Color.gray, BoxBack(box));
 			}
 			Assert.False(Clickable("ButtonAward"));
+			game.Click("closed");
+
+			// No points yet: back on the completion tab box 0's four items still show; box 1 shows its two.
+			scene["integral"] = 15;
+			scene["points"] = 0;
+			game.Game.FuBenManager.GetWorldFuBenFinishAwardDict()[1].tools.AddRange(new[] { new RewardToolInfo(3, 1), new RewardToolInfo(4, 1) });
+			OpenAward(game);
+			game.Click("AwardMedal");
+			game.Click("AwardFinish");
+			Assert.Equal(4, TestGame.Find("root").transform.childCount);
+			game.Click("box1");
+			Assert.Equal(2, TestGame.Find("root").transform.childCount);
 		}
 	}
 }

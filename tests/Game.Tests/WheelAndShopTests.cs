@@ -121,6 +121,19 @@ public class WheelAndShopTests
 			Assert.Equal(z, Wheel().wheel.localEulerAngles.z);
 			Assert.True(TestGame.Find("RewardWindow").activeInHierarchy);
 			Assert.True(Wheel().ButtonStart.collider.enabled);
+
+			// A tool that is on no slot of the wheel shown skips the spin too.
+			game.Click("OkButton");
+			foreach (JsonData reward in game.Server.State["wheel"]["reward"])
+			{
+				reward["id"] = 52;
+			}
+			game.Click("ButtonStart");
+			game.Click("ConfirmButton");
+			SceneRunner.RunSeconds(1.6f);
+			SceneRunner.RunUntilIdle();
+			Assert.True(TestGame.Find("RewardWindow").activeInHierarchy);
+			Assert.True(Wheel().ButtonStart.collider.enabled);
 		}
 	}
 
@@ -213,9 +226,13 @@ public class WheelAndShopTests
 	[Fact]
 	public void TriggerEventUnlocksAnEntryOnlyOnce()
 	{
-		using (TestGame game = new TestGame())
+		// The shop answers an empty list at start: the window opens empty, an unlock adds its entry.
+		using (TestGame game = new TestGame(state => state["grShop"] = JsonMapper.ToObject("{}")))
 		{
 			GrowUpStoreWindowControl control = game.Game.UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl;
+			game.Click("GrowUpStoreButton");
+			Assert.Equal(0, TestGame.Find("Grid").transform.childCount);
+			game.Click("CloseButton");
 			int replies = 0;
 			game.Game.NetWorkManager.AddNetMessageReceiveEvent((node, state) => replies++);
 
@@ -230,6 +247,21 @@ public class WheelAndShopTests
 			Assert.False(control.TriggerEvent(GrowUpStoreEventType.WithOutTimeSand));
 			SceneRunner.RunUntilIdle();
 			Assert.Equal(1, replies);
+		}
+	}
+
+	[Fact]
+	public void AnUnlockAfterTheCountdownEndedCountsDownAgain()
+	{
+		using (TestGame game = new TestGame(state => state["grShop"] = JsonMapper.ToObject("{\"2\":{\"state\":1,\"time\":5}}")))
+		{
+			GrowUpStoreWindowControl control = game.Game.UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl;
+			SceneRunner.RunSeconds(6);
+			Assert.Equal(0, control.GetGrowUpStoreLeftTime());
+			control.TriggerEvent(GrowUpStoreEventType.WithOutTimeSand);
+			SceneRunner.RunUntilIdle();
+			SceneRunner.RunSeconds(2);
+			Assert.InRange(control.GetGrowUpStoreLeftTime(), 3590, 3599);
 		}
 	}
 }
