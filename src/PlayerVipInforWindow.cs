@@ -49,6 +49,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
     /// </summary>
     public void InitNotVipInfor()
     {
+        BindVipInfoChangeEvent();
         VipButtonInfo(GameManager.GetInstance().VipInfoManager.GetMaxVipLevel().VipLevel);
         SetWindowCollider();
         NotIsVIP();
@@ -61,8 +62,8 @@ public class PlayerVipInforWindow : NGUI_windowBase
     }
 
     /// <summary>
-    /// The registration happens in Start, so each disable and re-enable cycle of this window drops
-    /// the listener for good.
+    /// The listener is registered again by InitVipInfor and InitNotVipInfor, which each showing of
+    /// the window runs.
     /// </summary>
     protected override void OnDisable()
     {
@@ -97,6 +98,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
     public void InitVipInfor()
     {
         
+        BindVipInfoChangeEvent();
         VipButtonInfo(GameManager.GetInstance().VipInfoManager.GetMaxVipLevel().VipLevel);
         SetWindowCollider();
         IsVip();
@@ -265,7 +267,8 @@ public class PlayerVipInforWindow : NGUI_windowBase
     {
         var vipLv = GameManager.GetInstance().PlayerManager.playerInfo.VIP_level;
         var currentVipNumSprite = UnityUtilty.GetNGUIPart<UISprite>(CurrentVipRoot, "VIPNum");
-        var nextVipNumSprite = UnityUtilty.GetNGUIPart<UISprite>(NextVipRoot, "VIPNum");
+        // The max-level layout hides NextVipRoot, where a search of its active children finds nothing.
+        var nextVipNumSprite = nextVIPNum;
 
         // Level 0 matches neither branch and keeps the previous scale. Two-digit levels get a
         // wider number sprite.
@@ -302,16 +305,14 @@ public class PlayerVipInforWindow : NGUI_windowBase
 
 
     /// <summary>
-    /// These calls run in order. VIPLevelSpecialHandle writes sprite names first, and the branches
-    /// below then overwrite currentVIPNum and nextVIPNum with plain numbers, so its effect here
-    /// does not survive.
+    /// The branches write currentVIPNum and nextVIPNum as plain numbers; VIPLevelSpecialHandle
+    /// runs after them so its sprite names for levels 6 and 7 stay.
     /// </summary>
     void IsVip()//VIP玩家的窗口
     {
         IsVipPlayer = true;
         DisDescripLabel.gameObject.SetActive(false);
         SetVIPNumLocalScale();     
-        VIPLevelSpecialHandle();
 
         int vipLv = GameManager.GetInstance().PlayerManager.playerInfo.VIP_level;
         VipInfo vipMaxLv = GameManager.GetInstance().VipInfoManager.GetMaxVipLevel();//最大VIP等级
@@ -338,6 +339,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
             descLabel2.text= GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipwin013");//VIP等级
 
         }
+        VIPLevelSpecialHandle();
         
        ShowVipTimeLeft();//显示VIP剩余时间
        GetVIPRewardNetHandle();//处理获取VIP领取奖励提示
@@ -375,6 +377,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
 
         VIPTime.gameObject.SetActive(false);
         ButtonReward.gameObject.SetActive(false);
+        RechargeButton.gameObject.SetActive(true);
 
         DisDescripLabel.gameObject.SetActive(true);
         DisDescripLabel.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@vipwin001");

@@ -176,8 +176,6 @@ public class RechargeWindow : NGUI_windowBase
 
 		//0,11 时 特效比较小
 		SetVIPNumLocalScale ();
-        //VIP等级特殊处理
-        VIPLevelSpecialHandle();
 
         if (isVipTimeOut)
         {
@@ -226,6 +224,8 @@ public class RechargeWindow : NGUI_windowBase
             }
             
         }
+        //VIP等级特殊处理 (after the plain level numbers above, which it replaces for 6 and 7)
+        VIPLevelSpecialHandle();
     }
 
     /// <summary>

@@ -179,9 +179,12 @@ public class TitleWindow : NGUI_windowBase
                 GoldcoinLable.text = playerInfo.gold_count.ToString();
                 break;
             case PlayerEventEnum.HuntChange:
-                // Hunt changes are drawn with the current mode's icon and maximum, whatever mode
-                // the bar was opened for.
-                ShowChallengeTimesInfo(playerInfo.hunt_count);
+                // Hunt changes are drawn only while the bar shows the hunting count; the other
+                // modes' counts are not hunts.
+                if (challengeTimesType == ChallengeTimesType.HuntingGrounds)
+                {
+                    ShowChallengeTimesInfo(playerInfo.hunt_count);
+                }
                 break;
             case PlayerEventEnum.LevelChange:
                 UpdatePlayerGradeInfo(playerInfo);
@@ -229,12 +232,13 @@ public class TitleWindow : NGUI_windowBase
         PlayerheadIcon.spriteName = friendinfo.head_id.ToString();
         GradeLable.text = friendinfo.level.ToString();
         NameLable.text = friendinfo.name;
+        // One-digit width first, so a badge drawn before for a two-digit level does not stay wide.
+        VipNumber.transform.localScale = new Vector3(15f, VipNumber.transform.localScale.y, VipNumber.transform.localScale.z);
         if (friendinfo.vip_level > 0 && friendinfo.vip_end_time <= 0)
         {
             if (friendinfo.vip_level >= 10)
             {
                 // Two-digit VIP levels need a wider digit sprite, so the x scale is set to 25.
-                // Nothing here sets it back for a later one-digit level.
                 VipNumber.transform.localScale = new Vector3(25f, VipNumber.transform.localScale.y, VipNumber.transform.localScale.z);
             }
             // The sprite for level 7 is named "7.png". Every other level uses its plain number as
@@ -331,6 +335,8 @@ public class TitleWindow : NGUI_windowBase
 
         //设置挑战次数
         this.challengeTimesType = challengeTimesType;
+        // The garden hides the add button in ShowChallengeTimesInfo; every mode starts with it shown.
+        AddChallengeButton.gameObject.SetActive(true);
         GameManager.GetInstance().PlayerManager.RegisterEvent(PlayerEventEnum.HonourChange,OnPlayerInfoChange);
         GameManager.GetInstance().PlayerManager.RegisterEvent(PlayerEventEnum.MoneyChange, OnPlayerInfoChange);
         GameManager.GetInstance().PlayerManager.RegisterEvent(PlayerEventEnum.LevelChange, OnPlayerInfoChange);
@@ -351,8 +357,8 @@ public class TitleWindow : NGUI_windowBase
         InitPlayerGoldCoinInfo();
         InitPlayerGoldRollInfo();
         ShowPlayerExpInfo(GameManager.GetInstance().PlayerManager.playerInfo);
-        // The first draw uses the count passed in by the caller. Later HuntChange events redraw it
-        // from hunt_count instead.
+        // The first draw uses the count passed in by the caller. In hunting mode later HuntChange
+        // events redraw it from hunt_count instead.
         ShowChallengeTimesInfo(challengeTimesValue);
         this.titleWinControl = control;
         this.onAddChallengeTimesAction = onAddChallengeTimesAction;
@@ -405,6 +411,7 @@ public class TitleWindow : NGUI_windowBase
         OpenVIpGameObj.SetActive(true);
         OpenVip.gameObject.SetActive(false);
         vipNumberRoot.gameObject.SetActive(true);
+        VipNumber.transform.localScale = new Vector3(15f, VipNumber.transform.localScale.y, VipNumber.transform.localScale.z);
         if (GameManager.GetInstance().PlayerManager.playerInfo.VIP_level >= 10)
         {
             VipNumber.transform.localScale = new Vector3(25f, VipNumber.transform.localScale.y, VipNumber.transform.localScale.z);

@@ -80,6 +80,11 @@ public class TitleBarWindowTests
 			// Under a day left (85000 s) reads in hours.
 			game.Player.VIP_endtime = 85000;
 			Assert.Equal("23", TestGame.Text("PlayerVipInforWindow", "VIPTime/VIPTimeLabel"));
+
+			// The top level's layout hides the next level; the window still redraws when the time runs out.
+			game.Player.VIP_level = 12;
+			game.Player.VIP_endtime = 0;
+			Assert.True(Active("NotVipLabel"));
 		}
 	}
 
