@@ -160,7 +160,6 @@ public class TaskManager : IDisposable, ManagerInterface
 	/// </summary>
 	public TaskInfo GetTaskInfoById(TaskType taskType,int taskId)
 	{ 	
-		TaskInfo task=null;
 		switch(taskType)
 		{
 		case TaskType.DailyTask:
@@ -182,7 +181,7 @@ public class TaskManager : IDisposable, ManagerInterface
 			}
 			break;
 		}
-		return task;
+		return null;
 	}
 	/// <summary>
 	/// Builds the task list request with ID 200, the ID the receive handler matches on; the node is
@@ -193,8 +192,7 @@ public class TaskManager : IDisposable, ManagerInterface
 		string url = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/task/TaskList";
 		Hashtable ht = new Hashtable ();
 		ht.Add ("pvz_ios_cookie", GameManager.GetInstance().NetWorkManager.PVZ_Cookie);			
-		NetRequestNode node = GameManager.GetInstance().NetWorkManager.CreateNetNode (null,"TaskList", 200, url, ht);
-		return node;
+		return GameManager.GetInstance().NetWorkManager.CreateNetNode (null,"TaskList", 200, url, ht);
 	}
 	public void GetTaskList()
 	{
