@@ -704,8 +704,7 @@ public class BattleManager : System.IDisposable, ManagerInterface
     /// <returns></returns>
     public GameObject CreateBattleEffect(string EffectName)
     {
-        GameObject prefab = ResourceManager.LoadResource("PVZ/Effect/" + EffectName) as GameObject;
-		return prefab;
+        return ResourceManager.LoadResource("PVZ/Effect/" + EffectName) as GameObject;
     }
 
     /// <summary>
