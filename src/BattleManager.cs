@@ -565,8 +565,8 @@ public class BattleManager : System.IDisposable, ManagerInterface
 			// Walks every step for its deaths and each step with the next one for a side change
 			// (the last step is paired with itself), so a report of n steps checks n-1 transitions.
 			for (int i = 0; i < GeneralBattleData.proceses.Count; i++) {
-                int orgId1 = GeneralBattleData.proceses[i].assailant.id;
-                int orgId2 = GeneralBattleData.proceses[Math.Min(i + 1, GeneralBattleData.proceses.Count - 1)].assailant.id;
+                int orgId = GeneralBattleData.proceses[i].assailant.id;
+                int nextOrgId = GeneralBattleData.proceses[Math.Min(i + 1, GeneralBattleData.proceses.Count - 1)].assailant.id;
 				// Deaths are counted only from steps whose attacker is not on the assailant side,
 				// where a defender hp of "0" marks a loss.
 				if(GeneralBattleData.proceses[i].assailant.type!="assailant")
@@ -582,8 +582,8 @@ public class BattleManager : System.IDisposable, ManagerInterface
                
                 // Counts side changes between consecutive steps. Two changes make one full
                 // exchange, so 5 changes give 5/2+1 = 3 rounds.
-                if ((attackerID.Contains(orgId1) && defenderID.Contains(orgId2)) || 
-                    (defenderID.Contains(orgId1) && attackerID.Contains(orgId2)))
+                if ((attackerID.Contains(orgId) && defenderID.Contains(nextOrgId)) || 
+                    (defenderID.Contains(orgId) && attackerID.Contains(nextOrgId)))
                     totalCount++;
             }
             if (IsPVE&&GameManager.GetInstance().PlayerManager.playerInfo.is_new == 0)
