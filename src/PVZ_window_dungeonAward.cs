@@ -641,11 +641,11 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
         GameManager.GetInstance().AudioManager.AddSound("button_normal");
         if (AwardFinish.isChecked)
         {
-            IsFinishOrMedalAward(FinishAwardInfo, 1);
+            ClaimBoxAward(FinishAwardInfo, 1);
         }
         else if (AwardMedal.isChecked)
         {
-            IsFinishOrMedalAward(MedalAwardInfo, 2);
+            ClaimBoxAward(MedalAwardInfo, 2);
         }
     }
 
@@ -653,7 +653,7 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
     /// The type is 1 for completion and 2 for medal rewards. It is passed straight to SendGetAward
     /// together with the current scene.
     /// </summary>
-    private void IsFinishOrMedalAward(List<FinishAward> AwardInfo, int type)
+    private void ClaimBoxAward(List<FinishAward> AwardInfo, int type)
     {
         Debug.LogError("GetsenceID:::" + GameManager.GetInstance().FuBenManager.GetsenceID());
         switch (GetCurrentbox().name)
