@@ -776,8 +776,7 @@ public class PVZ_window_dungeonAward : NGUI_windowBase
                 tex.mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(AwardInfo[index].tools[i].id); ;
                 // The amount is shown with an X prefix, so an amount of 3 displays as "X3".
                 nb.transform.FindChild("num").GetComponent<UILabel>().text = "X" + AwardInfo[index].tools[i].amount;
-                string text = GameManager.GetInstance().ToolManager.GetToolInfoByID(AwardInfo[index].tools[i].id).ToolName;
-                nb.transform.FindChild("name").GetComponent<UILabel>().text = text;
+                nb.transform.FindChild("name").GetComponent<UILabel>().text = GameManager.GetInstance().ToolManager.GetToolInfoByID(AwardInfo[index].tools[i].id).ToolName;
             }
 
         // Asks UIGrid to lay out the new children on its next update.
