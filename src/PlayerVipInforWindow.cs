@@ -35,7 +35,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
     //================================================
     public GameObject rewardbutton;
     public GameObject rewardbuttonroot;
-    private GameObject lastname;
+    private GameObject selectedTab;
     public UIButton ButtonReward;
     VipInfo vipInfo;
     public int toolId;
@@ -171,7 +171,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
                 temp.transform.FindChild("Label").GetComponent<UILabel>().color = Color.yellow;
                 temp.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "SelectedTagBtn1";
                 temp.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().transform.localScale = new Vector3(94, 62, 0);
-                SetButtonIconName(temp);
+                SetSelectedTab(temp);
             }
             else
             {
@@ -461,15 +461,15 @@ public class PlayerVipInforWindow : NGUI_windowBase
     /// </summary>
     void SetVipInfo(GameObject button, int level)
     {        
-        if (GetButtonIconName() == null)
-            SetButtonIconName(button);
-        var glabel = GetButtonIconName().GetComponentInChildren<UILabel>();
+        if (GetSelectedTab() == null)
+            SetSelectedTab(button);
+        var glabel = GetSelectedTab().GetComponentInChildren<UILabel>();
         glabel.color = Color.white;
-        var gbuttonicontype = GetButtonIconName().GetComponentInChildren<UISlicedSprite>();
+        var gbuttonicontype = GetSelectedTab().GetComponentInChildren<UISlicedSprite>();
         gbuttonicontype.spriteName = "TagBtn1";
         // The unselected tab height is 42, against 62 for the selected tab set in
         // SetIconTextColor.
-        GetButtonIconName().GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(94, 42, 0);//这里为了解决按钮大小不一致的问题
+        GetSelectedTab().GetComponentInChildren<UISlicedSprite>().transform.localScale = new Vector3(94, 42, 0);//这里为了解决按钮大小不一致的问题
 
 
 
@@ -477,16 +477,16 @@ public class PlayerVipInforWindow : NGUI_windowBase
         VIPDescriptionLabel.text = vipInfo.VipInfoDes;
 
         IniteRewardToolButton(vipInfo.RewardToolList);
-        SetButtonIconName(button);
+        SetSelectedTab(button);
     }
 
-    public void SetButtonIconName(GameObject name)
+    public void SetSelectedTab(GameObject tab)
     {
-        lastname = name;
+        selectedTab = tab;
     }
-    public GameObject GetButtonIconName()
+    public GameObject GetSelectedTab()
     {
-        return lastname;
+        return selectedTab;
     }
 
     protected override void Start()
