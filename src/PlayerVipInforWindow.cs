@@ -161,24 +161,24 @@ public class PlayerVipInforWindow : NGUI_windowBase
         }
         for (int i = 1; i <= vipButton; i++)
         {
-            GameObject temp = NGUITools.AddChild(VIPButton, VipBtn);
-            temp.name = (i).ToString();
+            GameObject tab = NGUITools.AddChild(VIPButton, VipBtn);
+            tab.name = (i).ToString();
             // The player's own level starts out highlighted. It is also remembered so that
             // SetVipInfo can reset it when another tab is chosen.
             if (GameManager.GetInstance().PlayerManager.playerInfo.VIP_level == i)
             {
-                temp.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
-                temp.transform.FindChild("Label").GetComponent<UILabel>().color = Color.yellow;
-                temp.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "SelectedTagBtn1";
-                temp.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().transform.localScale = new Vector3(94, 62, 0);
-                SetSelectedTab(temp);
+                tab.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
+                tab.transform.FindChild("Label").GetComponent<UILabel>().color = Color.yellow;
+                tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "SelectedTagBtn1";
+                tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().transform.localScale = new Vector3(94, 62, 0);
+                SetSelectedTab(tab);
             }
             else
             {
-                temp.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
-                temp.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "TagBtn1";
+                tab.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
+                tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "TagBtn1";
             }
-            temp.GetComponent<NGUI_buttonBase>().fatherWindow = this;
+            tab.GetComponent<NGUI_buttonBase>().fatherWindow = this;
         }
         VIPButton.GetComponent<UIGrid>().repositionNow = true;
     }
@@ -432,12 +432,12 @@ public class PlayerVipInforWindow : NGUI_windowBase
         rewardbuttonroot.GetComponent<UIGrid>().repositionNow = true;
         for (int i = 0; i < rewardToolList.Count; i++)
         {
-            GameObject temp = NGUITools.AddChild(rewardbuttonroot, rewardbutton);
-            temp.name = "RewardButton"+i;
-            temp.transform.FindChild("Label_Num").GetComponent<UILabel>().text = rewardToolList[i].amount.ToString();
-            temp.transform.FindChild("Tool").GetComponent<UITexture>().mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(rewardToolList[i].id);
-            temp.GetComponent<NGUI_buttonBase>().fatherWindow = this;
-            temp.GetComponent<VIPRewardButton>().SetToolButtonId(rewardToolList[i].id);
+            GameObject rewardButton = NGUITools.AddChild(rewardbuttonroot, rewardbutton);
+            rewardButton.name = "RewardButton"+i;
+            rewardButton.transform.FindChild("Label_Num").GetComponent<UILabel>().text = rewardToolList[i].amount.ToString();
+            rewardButton.transform.FindChild("Tool").GetComponent<UITexture>().mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(rewardToolList[i].id);
+            rewardButton.GetComponent<NGUI_buttonBase>().fatherWindow = this;
+            rewardButton.GetComponent<VIPRewardButton>().SetToolButtonId(rewardToolList[i].id);
             
         }
         rewardbuttonroot.GetComponent<UIGrid>().repositionNow = true;
@@ -676,9 +676,9 @@ public class PlayerVipInforWindow : NGUI_windowBase
                 GameManager.GetInstance().PlayerManager.playerInfo.vaward = -2;
                 GetVIPRewardNetHandle();
             };
-        foreach (RewardToolInfo Temp in rewardToolList)
+        foreach (RewardToolInfo reward in rewardToolList)
         {
-           GameManager.GetInstance().WareHouseManager.AddTool(Temp.id, Temp.amount);
+           GameManager.GetInstance().WareHouseManager.AddTool(reward.id, reward.amount);
         }
     }
 }
