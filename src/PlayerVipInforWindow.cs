@@ -144,10 +144,10 @@ public class PlayerVipInforWindow : NGUI_windowBase
     }
 
     /// <summary>
-    /// Rebuilds one tab per level, numbered 1 through vipButton. ButtonEventBase relies on each
+    /// Rebuilds one tab per level, numbered 1 through maxLevel. ButtonEventBase relies on each
     /// tab's name being its level number.
     /// </summary>
-    public void VipButtonInfo(int vipButton)
+    public void VipButtonInfo(int maxLevel)
     {
         if (VIPButton.transform.childCount > 0)
         {
@@ -159,7 +159,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
                 Destroy(trans.gameObject);
             }
         }
-        for (int i = 1; i <= vipButton; i++)
+        for (int i = 1; i <= maxLevel; i++)
         {
             GameObject tab = NGUITools.AddChild(VIPButton, VipBtn);
             tab.name = (i).ToString();
