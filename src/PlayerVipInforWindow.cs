@@ -112,13 +112,13 @@ public class PlayerVipInforWindow : NGUI_windowBase
     /// Shows the current experience against the level cap and how much is still needed. Level 0
     /// forces an empty bar.
     /// </summary>
-    void SetExperienceBar(PlayerDataClass.VIP_Info vipLev)
+    void SetExperienceBar(PlayerDataClass.VIP_Info playerVip)
     {
-        VipInfo VipInfor = GameManager.GetInstance().VipInfoManager.GetVipInfoByLevel(vipLev.VIP_level);
+        VipInfo VipInfor = GameManager.GetInstance().VipInfoManager.GetVipInfoByLevel(playerVip.VIP_level);
 
-        VipExper.text = vipLev.VIP_exp.ToString() + "/" + VipInfor.MaxExperience.ToString();
-        VipNextExp.text = (VipInfor.MaxExperience - vipLev.VIP_exp).ToString();
-        if(vipLev.VIP_level == 0)
+        VipExper.text = playerVip.VIP_exp.ToString() + "/" + VipInfor.MaxExperience.ToString();
+        VipNextExp.text = (VipInfor.MaxExperience - playerVip.VIP_exp).ToString();
+        if(playerVip.VIP_level == 0)
         {
             vipExpBar.sliderValue = 0;
         }
@@ -127,7 +127,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
             // If VIP_exp and MaxExperience are integers, this division is done in integer
             // arithmetic before the conversion. For example, 300/1000 gives 0, so the bar only
             // reaches 1 at the cap.
-            vipExpBar.sliderValue = System.Convert.ToSingle(vipLev.VIP_exp/VipInfor.MaxExperience);
+            vipExpBar.sliderValue = System.Convert.ToSingle(playerVip.VIP_exp/VipInfor.MaxExperience);
         }
          
         
