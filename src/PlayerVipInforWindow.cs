@@ -167,7 +167,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
             // SetVipInfo can reset it when another tab is chosen.
             if (GameManager.GetInstance().PlayerManager.playerInfo.VIP_level == i)
             {
-                tab.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
+                tab.transform.FindChild("Label").GetComponent<UILabel>().text = "VIP" + i;
                 tab.transform.FindChild("Label").GetComponent<UILabel>().color = Color.yellow;
                 tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "SelectedTagBtn1";
                 tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().transform.localScale = new Vector3(94, 62, 0);
@@ -175,7 +175,7 @@ public class PlayerVipInforWindow : NGUI_windowBase
             }
             else
             {
-                tab.transform.FindChild("Label").GetComponent<UILabel>().text = ("VIP" + i).ToString();
+                tab.transform.FindChild("Label").GetComponent<UILabel>().text = "VIP" + i;
                 tab.transform.FindChild("buttonIcon").GetComponent<UISlicedSprite>().spriteName = "TagBtn1";
             }
             tab.GetComponent<NGUI_buttonBase>().fatherWindow = this;
