@@ -33,48 +33,48 @@ public class UnityUtilty
         // measuring.
         s = s.Replace("[FF0000]", string.Empty);
         s = s.Replace("[000000]", string.Empty);
-        int num = s.Length;
-        float num2 = 0f;
-        char[] array = s.ToCharArray();
-        for (int i = 0; i < array.Length; i++)
+        int otherChars = s.Length;
+        float width = 0f;
+        char[] chars = s.ToCharArray();
+        for (int i = 0; i < chars.Length; i++)
         {
-            char c = array[i];
+            char c = chars[i];
             if (c == ' ' || c == '.')
             {
-                num2 += 4.2f;
-                num--;
+                width += 4.2f;
+                otherChars--;
             }
             else
             {
                 if (c == '1')
                 {
-                    num2 += 6.7f;
-                    num--;
+                    width += 6.7f;
+                    otherChars--;
                     continue;
                 }
                 if (c == '/')
                 {
-                    num2 += 6.3f;
-                    num--;
+                    width += 6.3f;
+                    otherChars--;
                     continue;
                 }
                 if (c == 'x')
                 {
-                    num2 += 8f;
-                    num--;
+                    width += 8f;
+                    otherChars--;
                     continue;
                 }
             }
         }
         if (s.Contains(GameManager.GetInstance().LanguageManager.GetLanguageByName("@rankWindow_title_009")))
         {
-            num2 += 15.3f;
-            num--;
+            width += 15.3f;
+            otherChars--;
         }
         // Width is a pixel estimate at size 16: space and '.' count 4.2, '1' 6.7, '/' 6.3, 'x' 8,
         // and every other character 8; the localized unit word is counted once as 15.3 in place of
         // one character.
-        return num2 + (float)num * 8f;
+        return width + (float)otherChars * 8f;
     }
 
     public static void FormatBigNum(UILabel BaseNum, UILabel[] indexNum, string[] nums, float size)
