@@ -74,7 +74,7 @@ public class UnityUtilty
         // Width is a pixel estimate at size 16: space and '.' count 4.2, '1' 6.7, '/' 6.3, 'x' 8,
         // and every other character 8; the localized unit word is counted once as 15.3 in place of
         // one character.
-        return width + (float)otherChars * 8f;
+        return width + otherChars * 8f;
     }
 
     public static void FormatBigNum(UILabel BaseNum, UILabel[] indexNum, string[] nums, float size)
