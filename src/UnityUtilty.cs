@@ -86,40 +86,40 @@ public class UnityUtilty
         }
         size /= 16f;
         string text = string.Empty;
-        string languageByName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@rankWindow_title_009");
+        string unitWord = GameManager.GetInstance().LanguageManager.GetLanguageByName("@rankWindow_title_009");
         for (int i = 0; i < nums.Length; i++)
         {
-            decimal value_Decimal = PVZ_XML_manager.GetValue_Decimal(nums[i]);
+            decimal value = PVZ_XML_manager.GetValue_Decimal(nums[i]);
             // The parse runs before this check, so an empty entry is still parsed; the loop then
             // stops and every later entry is left unformatted.
             if (nums[i] == string.Empty)
             {
                 break;
             }
-            if (value_Decimal < 100000000m)
+            if (value < 100000000m)
             {
-                nums[i] = value_Decimal.ToString();
+                nums[i] = value.ToString();
                 indexNum[i].text = string.Empty;
             }
             else
             {
                 // The label shows the count of 10^8 units followed by the localized word; values
                 // under 10^8 are shown unchanged as digits.
-                decimal num = value_Decimal / System.Convert.ToDecimal(100000000);
-                if (num >= 100000m)
+                decimal baseNum = value / System.Convert.ToDecimal(100000000);
+                if (baseNum >= 100000m)
                 {
-                    // Here num is at least 10^5 units of 10^8, so the value is at least 10^13 and
+                    // baseNum is at least 10^5 units of 10^8, so the value is at least 10^13 and
                     // the exponent starts at 5; e.g. 3.2e15 gives 3.2e7, then /1e5 is 320, two
-                    // divisions by 10 leave 3.20 and num2 = 7, shown as "3.20x10" with 7 as the
+                    // divisions by 10 leave 3.20 and index = 7, shown as "3.20x10" with 7 as the
                     // raised index.
-                    int num2 = 5;
-                    num /= 100000m;
-                    while (num >= 10m)
+                    int index = 5;
+                    baseNum /= 100000m;
+                    while (baseNum >= 10m)
                     {
-                        num /= 10m;
-                        num2++;
+                        baseNum /= 10m;
+                        index++;
                     }
-                    nums[i] = num.ToString("f2") + "x10";
+                    nums[i] = baseNum.ToString("f2") + "x10";
                     if (size > 0.93f && size < 0.94f)
                     {
                         // The index label is placed right after the text built so far, measured
@@ -135,21 +135,21 @@ public class UnityUtilty
                     {
                         if (i == 0)
                         {
-                            indexNum[i].text = "[000000]" + num2;
+                            indexNum[i].text = "[000000]" + index;
                         }
                         if (i >= 1)
                         {
                             indexNum[i].transform.localPosition = new Vector3(indexNum[i].transform.localPosition.x + 5f, indexNum[i].transform.localPosition.y, indexNum[i].transform.localPosition.z);
-                            indexNum[i].text = "[FF0000]" + num2;
+                            indexNum[i].text = "[FF0000]" + index;
                         }
                     }
                     else
                     {
-                        indexNum[i].text = num2.ToString();
+                        indexNum[i].text = index.ToString();
                     }
                     // A two-digit exponent gets one extra space so the word after it clears the
                     // wider index label.
-                    if (num2 < 10)
+                    if (index < 10)
                     {
                         nums[i] += "  ";
                     }
@@ -157,11 +157,11 @@ public class UnityUtilty
                     {
                         nums[i] += "   ";
                     }
-                    nums[i] += languageByName;
+                    nums[i] += unitWord;
                 }
                 else
                 {
-                    nums[i] = num.ToString("f2") + languageByName;
+                    nums[i] = baseNum.ToString("f2") + unitWord;
                 }
             }
             text += nums[i];
