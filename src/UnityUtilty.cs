@@ -202,10 +202,10 @@ public class UnityUtilty
         text = text.Replace("\n", "\\n");
         text = text.Replace("\f", "\\f");
         text = text.Replace("\r", "\\r");
-        string text2 = text;
-        for (int i = 0; i < text2.Length; i++)
+        string escaped = text;
+        for (int i = 0; i < escaped.Length; i++)
         {
-            char c = text2[i];
+            char c = escaped[i];
             // Every character outside printable ASCII left after the escapes above becomes a space;
             // this also affects non-ASCII text such as Chinese.
             if (c < '!' || c > '~')
