@@ -272,20 +272,20 @@ public class UnityUtilty
 		{
 			// When root is null, the search falls back to the first UIRoot in the scene; if none
 			// exists, the next line throws.
-			UIRoot obj = GameObject.FindObjectOfType(typeof(UIRoot)) as UIRoot;
-			if(obj != null)
+			UIRoot uiRoot = GameObject.FindObjectOfType(typeof(UIRoot)) as UIRoot;
+			if(uiRoot != null)
 			{
-				root = obj.transform;
+				root = uiRoot.transform;
 			}
 		}
 
-		T[] array = root.GetComponentsInChildren<T>();
+		T[] parts = root.GetComponentsInChildren<T>();
 
-		for(int i = 0; i < array.Length; i++)
+		for(int i = 0; i < parts.Length; i++)
 		{
-			if(array[i].name == name)
+			if(parts[i].name == name)
 			{
-				return array[i];
+				return parts[i];
 			}
 		}
 		return null;
