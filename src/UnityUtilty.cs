@@ -297,10 +297,10 @@ public class UnityUtilty
 	/// Searches the whole JSON tree for the key and writes the last match found into the static
 	/// val; a quick text check skips parsing when the key text is missing.
 	/// </summary>
-	static void getVal(string jsonString, string str)
+	static void getVal(string jsonString, string key)
 	{
-		bool ie = jsonString.Contains("\"" + str + "\":");
-		if(!ie)
+		bool hasKey = jsonString.Contains("\"" + key + "\":");
+		if(!hasKey)
 		{
 			return;
 		}
@@ -320,14 +320,14 @@ public class UnityUtilty
 			{
 				JsonData j2 = jd[i];
 				string s = j2.ToJson();	
-				getVal(s, str);
+				getVal(s, key);
 			}
 		}
 		else
 		{
 			try
 			{
-				JsonData j2 = jd[str];
+				JsonData j2 = jd[key];
 				val = j2.ToJson();	
 			}
 			catch
@@ -336,7 +336,7 @@ public class UnityUtilty
 				{
 					JsonData j2 = jd[i];
 					string s = j2.ToJson();
-					getVal(s, str);
+					getVal(s, key);
 				}
 			}
 		}
