@@ -440,7 +440,7 @@ public class UnityUtilty
 	public static long GetTimeStap()
 	{
 		System.DateTime time = new System.DateTime (1970, 1, 1);
-		return (System.DateTime.UtcNow.Ticks - time.Ticks) / 10000000;
+		return (System.DateTime.UtcNow.Ticks - time.Ticks) / System.TimeSpan.TicksPerSecond;
 	}
 
 	/// <summary>
