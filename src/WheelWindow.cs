@@ -53,11 +53,11 @@ public class WheelWindow : NGUI_windowBase
 		string st002 = GameManager.GetInstance ().LanguageManager.GetLanguageByName ("@IOS_date002");
 		// The localized pieces sit between format specifiers, so they must not contain letters
 		// DateTime reads as format codes, such as y, M or d.
-		string st = "yyyy" + st003 + "MM" + st001 + "dd" + st002;
+		string dateFormat = "yyyy" + st003 + "MM" + st001 + "dd" + st002;
 
 		DateTime dtEnd = GetTime (dialInfoDate.et.ToString ());	
 		DateTime dtStart = GetTime (dialInfoDate.st.ToString ());
-		dateLabel.text = dtStart.ToString (st) + "-" + dtEnd.ToString (st);
+		dateLabel.text = dtStart.ToString (dateFormat) + "-" + dtEnd.ToString (dateFormat);
 	}
 
 	/// <summary>
