@@ -67,10 +67,10 @@ public class WheelWindow : NGUI_windowBase
 	/// </summary>
 	private DateTime GetTime (string timeStsmp)
 	{
-		DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1));  
-		long lTime = long.Parse (timeStsmp + "0000000"); 
-		TimeSpan toNow = new TimeSpan (lTime); 
-		return dtStart.Add (toNow);
+		DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1));  
+		long ticks = long.Parse (timeStsmp + "0000000"); 
+		TimeSpan toNow = new TimeSpan (ticks); 
+		return epoch.Add (toNow);
 	}
 
 	public void ResetRotation ()
