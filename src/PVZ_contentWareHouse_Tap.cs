@@ -12,7 +12,7 @@ public class PVZ_contentWareHouse_Tap : NGUI_contentBase1
 {
     public WareHouseContentButton curArrowButton;
 
-    WHTapContentEnum currentButton;
+    WHTapContentEnum currentContentType;
 
     public void PanelDragBegin() { }
 
@@ -22,13 +22,13 @@ public class PVZ_contentWareHouse_Tap : NGUI_contentBase1
     {
 
 
-        // If the control is missing, currentButton keeps its previous value and warehouseWinContol
+        // If the control is missing, currentContentType keeps its previous value and warehouseWinContol
         // stays null. Every list access below then throws.
         WareHouseWinContol warehouseWinContol = GameManager.GetInstance().UIControlManager.GetControl<WareHouseWinContol>() as WareHouseWinContol;
 
         if (warehouseWinContol != null)
         {
-            currentButton = warehouseWinContol.chooseContentType;
+            currentContentType = warehouseWinContol.chooseContentType;
         }
 
         base.CreateButton(index, page, buttonIndex);
@@ -53,7 +53,7 @@ public class PVZ_contentWareHouse_Tap : NGUI_contentBase1
         tempButton.ico_UItexture.gameObject.SetActive(false);
 
 
-        switch (currentButton)
+        switch (currentContentType)
         {
             case WHTapContentEnum.Org:
 
