@@ -209,12 +209,12 @@ public class PlantRankWindow: NGUI_windowBase
         currrentIndex = (currentRankInterval - 1) * 30;
         for (int i = 0; i < 30; i++)
         {
-            Transform obj = PlayerRankInfoRoot.transform.GetChild(i);
-            obj.gameObject.SetActive(true);
-            PlayerInfoRank playerinforank = obj.GetComponent<PlayerInfoRank>();
+            Transform row = PlayerRankInfoRoot.transform.GetChild(i);
+            row.gameObject.SetActive(true);
+            PlayerInfoRank playerinforank = row.GetComponent<PlayerInfoRank>();
             if (currrentIndex >= plantrankData.orgs.Count || currrentIndex <0)
             {
-                obj.gameObject.SetActive(false);
+                row.gameObject.SetActive(false);
                 isendPlantRank = true;
             }
             else
