@@ -366,7 +366,7 @@ public class PlantRankWindow: NGUI_windowBase
         }
 
         //更新当前数据
-        currentSoulBallLv = UnityUtilty.ConvertData<int>(soulLv);
+        currentSoulBallLv = soulLv;
     }
 
     public override void ButtonEventBase(GameObject button)

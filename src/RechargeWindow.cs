@@ -141,7 +141,7 @@ public class RechargeWindow : NGUI_windowBase
         if ( currentVIPLevel == 6)
         {
             currentVipLe.spriteName = currentVIPLevel.ToString();
-            nextVipLe.spriteName = (currentVIPLevel + 1 + ".png") .ToString();
+            nextVipLe.spriteName = currentVIPLevel + 1 + ".png";
         }
     }
 
