@@ -239,9 +239,8 @@ public class RechargeWindow : NGUI_windowBase
 
         decimal currentExp = GameManager.GetInstance().PlayerManager.playerInfo.VIP_exp;
 
-        int onwNeedMaxExp = currentVipInfo.MaxExperience;
         Monerynum.text = (currentVipInfo.MaxExperience - playerInfo.VIP_exp).ToString();
-        VIPCurrentExperLabel.text = currentExp + " / " + onwNeedMaxExp;
+        VIPCurrentExperLabel.text = currentExp + " / " + currentVipInfo.MaxExperience;
 
         if (playerInfo.VIP_level == 0)
         {
