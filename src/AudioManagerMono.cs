@@ -29,7 +29,7 @@ public class AudioManagerMono : pvz_monobase {
         {
             obj.transform.parent = this.transform;
             obj.transform.localPosition = Vector3.zero;
-            AudioSource audiosource= obj.GetComponent<AudioSource>() as AudioSource;
+            AudioSource audiosource= obj.GetComponent<AudioSource>();
             audiosource.PlayOneShot(tempClip);
             // The effect object lives exactly as long as its clip, e.g. a 1.5 s clip is destroyed
             // 1.5 s after it starts.
@@ -64,7 +64,7 @@ public class AudioManagerMono : pvz_monobase {
         {
             GameObject bgmobj=Resources.Load("Audio/bgm")as GameObject;
             GameObject obj = GameObject.Instantiate(bgmobj)as GameObject;
-            bgm = obj.GetComponent<AudioSource>() as AudioSource;
+            bgm = obj.GetComponent<AudioSource>();
             AudioClip tempclip = Resources.Load("Audio/" + name) as AudioClip;
 		    bgm.audio.clip=tempclip;
             bgm.audio.Play();

@@ -153,7 +153,7 @@ public class GrowUpStoreGoodsItem : pvz_monobase {
 						Destroy(UIPan);
 					}
 				}
-				GoodsIcons[i].mainTexture = (Texture)GameManager.GetInstance().ToolManager.GetIconByToolID(rewardTool.id);
+				GoodsIcons[i].mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(rewardTool.id);
 				toolCount[i].text = "x" + rewardTool.amount;
 
 				//Show add icon.

@@ -34,7 +34,7 @@ public class JewelMinePassLevelRewardContent : NGUI_contentBase1
 					if (passLevelRewardInfo != null && passLevelRewardInfo.Count > index)
 					{
 						RewardToolInfo rewardInfo = passLevelRewardInfo[index];
-						Icon.mainTexture = (Texture)GameManager.GetInstance().ToolManager.GetIconByToolID(rewardInfo.id);
+						Icon.mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(rewardInfo.id);
 
 						UILabel boxName = UnityUtilty.GetNGUIPart<UILabel>(button.transform, "Label");
 						if (boxName != null)

@@ -59,8 +59,7 @@ public class ToolAccessControl : ControlBase
                 CaveCtrl caveCtrl = GameManager.GetInstance().UIControlManager.GetControl<CaveCtrl>() as CaveCtrl;
                 caveCtrl.CaveTask(toolAccessInfo.AimId, delegate(GameObject obj)
                 {
-                    GameObject task = obj as GameObject;
-                    if (task != null)
+                    if (obj != null)
                     {
                         CloseToolAccessWindow();
                     }
@@ -74,8 +73,7 @@ public class ToolAccessControl : ControlBase
                 FuBenCtrl fubenCtrl =GameManager.GetInstance().UIControlManager.GetControl<FuBenCtrl>() as FuBenCtrl;
                 fubenCtrl.FuBenWorldTask(toolAccessInfo.AimId, delegate(GameObject task)
                 {
-                    GameObject obj = task as GameObject;
-                    if (obj != null)
+                    if (task != null)
                     {
                         CloseToolAccessWindow();
                     }
