@@ -125,8 +125,6 @@ public class ToolManager: IDisposable, ManagerInterface
 	//根据道具图片ID获取道具图片
 	public Texture2D GetIconByImgID(int id)
 	{
-		Texture2D texture2d = Resources.Load ( "PVZ/Texture/tool_ico/" + id) as Texture2D;
-		
-		return texture2d;
+		return Resources.Load ( "PVZ/Texture/tool_ico/" + id) as Texture2D;
 	}
 }

@@ -65,8 +65,7 @@ public class UIControlManager : IDisposable,ManagerInterface
 		{
 			if(typeof(T).IsSubclassOf(typeof(ControlBase)))
 			{
-				Type type = typeof(T);
-				control = Activator.CreateInstance(type) as ControlBase;
+				control = Activator.CreateInstance(typeof(T)) as ControlBase;
 			}
 			else
 				throw new Exception("the class " + typeof(T).ToString() + " is not subclass of ControlBase");
