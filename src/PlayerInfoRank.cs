@@ -33,7 +33,7 @@ public class PlayerInfoRank :NGUI_buttonBase
     /// 根据编号决定处理那个具体的植物
     /// </summary>
     private int index;
-    private int orgDate;
+    private int rankNum;
     /// <summary>
     /// 根据PlanetRank里的数据初始化简单的一个显示
     /// </summary>
@@ -50,7 +50,7 @@ public class PlayerInfoRank :NGUI_buttonBase
             PlantsNameLabel.text = Org.Name;
         }
         this.index = index;
-        orgDate = PlayerRank.rank;
+        rankNum = PlayerRank.rank;
         RankGrade();
 
     }
@@ -66,19 +66,19 @@ public class PlayerInfoRank :NGUI_buttonBase
 
     private void RankGrade()
     {
-        if (orgDate == 1)
+        if (rankNum == 1)
         {
             first.gameObject.SetActive(true);
             second.gameObject.SetActive(false);
             third.gameObject.SetActive(false);
         }
-        else if (orgDate == 2)
+        else if (rankNum == 2)
         {
             first.gameObject.SetActive(false);
             second.gameObject.SetActive(true);
             third.gameObject.SetActive(false);
         }
-        else if (orgDate == 3)
+        else if (rankNum == 3)
         {
             first.gameObject.SetActive(false);
             second.gameObject.SetActive(false);

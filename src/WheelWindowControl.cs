@@ -38,14 +38,14 @@ public class WheelWindowControl : ControlBase
 
 	private void CloseMainWindow ()
 	{
-		MainWindowControl pictures = GameManager.GetInstance ().UIControlManager.GetControl<MainWindowControl> () as MainWindowControl;
-		pictures.CloseWindow ();//关闭主界面
+		MainWindowControl mainWin = GameManager.GetInstance ().UIControlManager.GetControl<MainWindowControl> () as MainWindowControl;
+		mainWin.CloseWindow ();//关闭主界面
 	}
 
 	public void OpenMainWindow ()
 	{
-		MainWindowControl pictures = GameManager.GetInstance ().UIControlManager.GetControl<MainWindowControl> () as MainWindowControl;
-		pictures.OpenWindow ();//打开主界面
+		MainWindowControl mainWin = GameManager.GetInstance ().UIControlManager.GetControl<MainWindowControl> () as MainWindowControl;
+		mainWin.OpenWindow ();//打开主界面
 	}
 
 	public WheelTipsWnidow OpenWheelTipsWindow ()
