@@ -28,18 +28,18 @@ public class TerritoryMsgItem : pvz_monobase
         MsgLabel.text = MsgLabel.text.Trim();
 
         // Assumes both "<" and ">" exist and the marker holds an "@"; otherwise Substring or
-        // strs[1] will throw.
-        string s = mess.Substring(targetStart + 1, targetEnd - targetStart - 1);
+        // idAndName[1] will throw.
+        string target = mess.Substring(targetStart + 1, targetEnd - targetStart - 1);
        
-        string[] strs = s.Split('@');
+        string[] idAndName = target.Split('@');
 
-        Debug.LogError("strs[1]::" + strs[1]);
+        Debug.LogError("strs[1]::" + idAndName[1]);
         // Strips the id and brackets so only the name remains, then colours every occurrence of
         // that name red.
-        MsgLabel.text = MsgLabel.text.Replace(strs[0] + "@", string.Empty);
+        MsgLabel.text = MsgLabel.text.Replace(idAndName[0] + "@", string.Empty);
         MsgLabel.text = MsgLabel.text.Replace(">", string.Empty);
         MsgLabel.text = MsgLabel.text.Replace("<", string.Empty);
-        MsgLabel.text = MsgLabel.text.Replace(strs[1], "[ff0000]" + strs[1] + "[-]");
+        MsgLabel.text = MsgLabel.text.Replace(idAndName[1], "[ff0000]" + idAndName[1] + "[-]");
 
         // Only attacks against the player (robbed or occupied, succeeded or failed) offer revenge,
         // which travels to the attacker's territory id.
@@ -54,7 +54,7 @@ public class TerritoryMsgItem : pvz_monobase
                 TerritoryControl tmpcontrol = GameManager.GetInstance().UIControlManager.GetControl<TerritoryControl>() as TerritoryControl;
 
 
-                int id = UnityUtilty.ConvertData<int>(strs[0]);
+                int id = UnityUtilty.ConvertData<int>(idAndName[0]);
                 tmpcontrol.GoToTerritoryLand(id);
                 fatherwin.HideWindow(true);
             };

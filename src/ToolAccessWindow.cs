@@ -128,8 +128,8 @@ public class ToolAccessWindow : NGUI_windowBase
             // Rows locked by player level show an error banner instead of navigating.
             if (!button.GetComponent<AccessBarInit>().IsCanClick)
             {
-                string smshStr = GameManager.GetInstance().LanguageManager.GetLanguageByName("@NewWarehouse10");
-                GameManager.GetInstance().NGUIManager.CreateErrorBanner(smshStr);
+                string bannerStr = GameManager.GetInstance().LanguageManager.GetLanguageByName("@NewWarehouse10");
+                GameManager.GetInstance().NGUIManager.CreateErrorBanner(bannerStr);
                 return;
             }
      
