@@ -75,39 +75,39 @@ public class TerritoryMoneyBag : NGUI_buttonBase
         animObj.Play(getIncomeAnim);
         animState = AnimState.PlayGetIncomeAnim;
 
-        GameObject tmp_gameObject = GameManager.GetInstance().NGUIManager.CreateNGUIWindow("hitNumLabel");
-        PVZ_hitTextCtrl tmp_hitTextCtrl = tmp_gameObject.GetComponent<PVZ_hitTextCtrl>();
-        tmp_hitTextCtrl.duration = duration;
+        GameObject numObject = GameManager.GetInstance().NGUIManager.CreateNGUIWindow("hitNumLabel");
+        PVZ_hitTextCtrl numCtrl = numObject.GetComponent<PVZ_hitTextCtrl>();
+        numCtrl.duration = duration;
 
 
-        GameObject tmp_gameObject2 = GameManager.GetInstance().NGUIManager.CreateNGUIWindow("hitTerritoryGoldOrHonor");
-        PVZ_hitTextCtrl tmp_hitTextCtrl2 = tmp_gameObject2.GetComponent<PVZ_hitTextCtrl>();
-        tmp_hitTextCtrl2.duration = duration;
-        tmp_hitTextCtrl2.ico.spriteName = icoSpriteName;
+        GameObject iconObject = GameManager.GetInstance().NGUIManager.CreateNGUIWindow("hitTerritoryGoldOrHonor");
+        PVZ_hitTextCtrl iconCtrl = iconObject.GetComponent<PVZ_hitTextCtrl>();
+        iconCtrl.duration = duration;
+        iconCtrl.ico.spriteName = icoSpriteName;
        
 
 
-        string s = string.Empty;
+        string sign = string.Empty;
         // Only positive amounts get a "+"; zero shows as "0" and negatives keep their own minus
         // sign.
         if (num > 0)
         {
-            s = "+";
+            sign = "+";
         }
 
-        tmp_hitTextCtrl.ShowNum(s + num.ToString(), 1);
+        numCtrl.ShowNum(sign + num.ToString(), 1);
 
 
-        tmp_gameObject.transform.parent = transform;
-        tmp_hitTextCtrl.label.pivot = UIWidget.Pivot.Left;//金币因为带图标这里是left
-        tmp_gameObject.transform.localPosition = new Vector3(0, tmpPositionY_offset, -10);
-        tmp_gameObject.transform.localScale = new Vector3(.45f, .45f, 1);
+        numObject.transform.parent = transform;
+        numCtrl.label.pivot = UIWidget.Pivot.Left;//金币因为带图标这里是left
+        numObject.transform.localPosition = new Vector3(0, tmpPositionY_offset, -10);
+        numObject.transform.localScale = new Vector3(.45f, .45f, 1);
 
 
-        tmp_gameObject2.transform.parent = transform;
+        iconObject.transform.parent = transform;
         // The icon sits 6 units left of the text.
-        tmp_gameObject2.transform.localPosition = new Vector3(-6, tmpPositionY_offset, -10);
-        tmp_gameObject2.transform.localScale = new Vector3(.45f, .45f, 1);
+        iconObject.transform.localPosition = new Vector3(-6, tmpPositionY_offset, -10);
+        iconObject.transform.localScale = new Vector3(.45f, .45f, 1);
 
     }
 
