@@ -57,7 +57,7 @@ public class ToolAccessWindow : NGUI_windowBase
 		}
         // The row whose id equals the highest way id hides its divider line, so the last row has
         // no trailing separator.
-        int maxIndex = GetMaxIndex(tool);
+        int maxWayId = GetMaxWayId(tool);
         List<ToolGetWaysInfo> lstToolGetWays = GameManager.GetInstance().ToolManager.GetToolGetWayInfo(tool);
         for (int i = 0; i < lstToolGetWays.Count; i++)
         {
@@ -72,7 +72,7 @@ public class ToolAccessWindow : NGUI_windowBase
             accessInfo.transform.localScale = Vector3.one;
             AccessBarInit init = accessInfo.GetComponent<AccessBarInit>();
 
-            if (lstToolGetWays[i].ToolGetWayId == maxIndex)
+            if (lstToolGetWays[i].ToolGetWayId == maxWayId)
             {
                 if (init.line.activeInHierarchy)
                 {
@@ -93,7 +93,7 @@ public class ToolAccessWindow : NGUI_windowBase
     /// <summary>
     /// Returns the largest way id, or -1 when there are none, so no row then matches.
     /// </summary>
-    public int GetMaxIndex(ToolInfo tool)
+    public int GetMaxWayId(ToolInfo tool)
     {
         int max = -1;
         if (tool.ToolGetWays != null)
