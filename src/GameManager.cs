@@ -97,8 +97,8 @@ public class GameManager : MonoBehaviour
 		(UIControlManager.GetControl<GrowUpStoreWindowControl>() as GrowUpStoreWindowControl).CreateGrowUpStoreRequest(null);
 		WareHouseManager.CreateGetWareHouseInfoRequest(delegate(object obj)
 		{
-			(UIControlManager.GetControl<MainWindowControl>() as MainWindowControl).OpenWindow();
-			(UIControlManager.GetControl<TitleWindowControl>() as TitleWindowControl).OpenWindow();
+			UIControlManager.GetControl<MainWindowControl>().OpenWindow();
+			UIControlManager.GetControl<TitleWindowControl>().OpenWindow();
 		});
 		NetWorkManager.BeginNetNodeList();
 	}

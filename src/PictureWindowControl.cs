@@ -11,7 +11,6 @@ public class PictureWindowControl : ControlBase
 
 	public void OpenMainWindow()
 	{
-		MainWindowControl mainWindowControl = GameManager.GetInstance().UIControlManager.GetControl<MainWindowControl>() as MainWindowControl;
-		mainWindowControl.OpenWindow();
+		GameManager.GetInstance().UIControlManager.GetControl<MainWindowControl>().OpenWindow();
 	}
 }
