@@ -70,7 +70,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reads a prefab layout (design.md "Prefab layouts"):
+    /// Reads a prefab layout:
     /// &lt;GameObject name="..." components="TypeName ..." active="false" member="value"&gt; with child GameObject
     /// elements. Component types are found by simple name in the loaded assemblies. Any other attribute sets the
     /// public field or property of that name on the first of the object's components (Transform first) that has
