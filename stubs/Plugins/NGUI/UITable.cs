@@ -76,9 +76,9 @@ public class UITable : MonoBehaviour
     /// Grows b (xMin, yMin, xMax, yMax, relative to the measured child's position, in the table's
     /// units) by the widgets on t and under it. (x, y) is t's parent's origin and (sx, sy) its scale.
     /// </summary>
-    private static void Measure(Transform t, float x, float y, float sx, float sy, float[] b, bool isChild)
+    private static void Measure(Transform t, float x, float y, float sx, float sy, float[] b, bool isTableChild)
     {
-        if (!isChild)
+        if (!isTableChild)
         {
             x += t.localPosition.x * sx;
             y += t.localPosition.y * sy;
