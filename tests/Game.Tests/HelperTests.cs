@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The first commit's helpers that need no manager and no server.
+/// Helpers that need no manager and no server.
 /// </summary>
 public class HelperTests
 {
