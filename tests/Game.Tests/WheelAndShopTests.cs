@@ -240,7 +240,7 @@ public class WheelAndShopTests
 			SceneRunner.RunUntilIdle();
 			Assert.Equal(1, replies);
 			Assert.Equal(1, (int)game.Server.State["grShop"]["1"]["state"]);
-			Assert.Equal(1 << 1, game.Player.gu_state & (1 << 1));
+			Assert.Equal(1 << (int)GrowUpStoreEventType.WithOutTimeSand, game.Player.gu_state & (1 << (int)GrowUpStoreEventType.WithOutTimeSand));
 			Assert.Equal("30 Buy", TestGame.Text("1", "BuyButton/BuyLabel"));
 			Assert.Equal(3600, control.GetGrowUpStoreLeftTime());
 
