@@ -55,12 +55,12 @@ public class HelperTests
 		List<string> calls = new List<string>();
 		DChangeListenerList list = new DChangeListenerList();
 		Recorder a = new Recorder(calls, "a");
-		list.addListener((DChangeListener)a);
-		list.addListener((DChangeListener)a);
+		list.addListener(a);
+		list.addListener(a);
 		list.change(this, 1, 2.5);
 		Assert.Equal(new[] { "a2.5" }, calls);
 
-		list.addListener((ChangeListener)new ChangeAdapter());
+		list.addListener(new ChangeAdapter());
 		Assert.Throws<InvalidCastException>(() => list.change(this, 1, 3.0));
 	}
 
