@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Confirms a free, single or ten draw of the wheel and shows its price; the confirm sends the
-/// draw, and the control hands the result back through GetDialLotteryInfoDate.
+/// draw, and the control hands the result back through SetDialLotteryInfo.
 /// </summary>
 public class WheelTipsWnidow : NGUI_windowBase
 {
@@ -38,9 +38,9 @@ public class WheelTipsWnidow : NGUI_windowBase
 	/// <summary>
 	/// The wheel window spins to the first tool of the result and then lists all of them.
 	/// </summary>
-	public void GetDialLotteryInfoDate(WheelDataClass.DialLotteryInfo info)
+	public void SetDialLotteryInfo(WheelDataClass.DialLotteryInfo info)
 	{
-		fatherWindow.GetdialLotteryInfoDate(info);
+		fatherWindow.SetDialLotteryInfo(info);
 	}
 
 	public void InitTwiceWindow()

@@ -25,16 +25,16 @@ public class WheelWindow : NGUI_windowBase
 
 
 	private WheelDataClass.DialInfoInfo dialInfoDate;
-	private WheelDataClass.DialLotteryInfo getLotteryInfoDate;
+	private WheelDataClass.DialLotteryInfo lotteryInfo;
 	private WheelWindowControl wheelControl;
 
 	//关闭
 	public NGUI_buttonBase CloseButton;
 
 
-	public void GetdialLotteryInfoDate (WheelDataClass.DialLotteryInfo getdialLotteryDate)
+	public void SetDialLotteryInfo (WheelDataClass.DialLotteryInfo lotteryInfo)
 	{
-		this.getLotteryInfoDate = getdialLotteryDate;
+		this.lotteryInfo = lotteryInfo;
 	}
 
 	public void InitWheelWindow (WheelDataClass.DialInfoInfo dialDateInfo, WheelWindowControl wheelControl)
@@ -183,7 +183,7 @@ public class WheelWindow : NGUI_windowBase
 		for (; i < dialInfoDate.reward.Count; i++) {
 			// Only the first awarded tool places the wheel, and the first slot matching both id
 			// and amount wins.
-			if (dialInfoDate.reward [i].id == getLotteryInfoDate.tools [0].id && dialInfoDate.reward [i].amount == getLotteryInfoDate.tools [0].amount) {
+			if (dialInfoDate.reward [i].id == lotteryInfo.tools [0].id && dialInfoDate.reward [i].amount == lotteryInfo.tools [0].amount) {
 				isOn = true;
 				rewardIndex = i;
 				// Slots are 30° apart. For example, i = 2 gives limitAngle 286 and lastDistance
@@ -191,7 +191,7 @@ public class WheelWindow : NGUI_windowBase
 				limitAngle = 360 - i * 30 - 14;
 				lastDistance = i * 30 + 360 + UnityEngine.Random.Range (0, 20);
 				break;
-			} else if (dialInfoDate.reward [i].id == getLotteryInfoDate.tools [0].id && dialInfoDate.reward [i].amount != getLotteryInfoDate.tools [0].amount) {
+			} else if (dialInfoDate.reward [i].id == lotteryInfo.tools [0].id && dialInfoDate.reward [i].amount != lotteryInfo.tools [0].amount) {
 				indexA = i; 
 			}
 		}
@@ -209,7 +209,7 @@ public class WheelWindow : NGUI_windowBase
 		yield return new WaitForSeconds (1.5f);
 
 		//根据奖励的工具信息弹出窗口展示奖励工具
-		FinishEvent (getLotteryInfoDate.tools);
+		FinishEvent (lotteryInfo.tools);
 		WheelWindowControl con = GameManager.GetInstance ().UIControlManager.GetControl<WheelWindowControl> () as WheelWindowControl;
 		if (con != null) {
 			// Requesting DialInfo again refreshes has_free for the next draw. ResetRotation

@@ -134,12 +134,12 @@ public class WheelWindowControl : ControlBase
 				try {
 					WheelDataClass.DialLotteryInfo tempInfo = JsonMapper.ToObject<WheelDataClass.DialLotteryInfo> (netNode.FormatResultText);
 					// Responses are ignored until the wheel window exists. BeginWheel reads the
-					// lottery info WheelWindow received through GetdialLotteryInfoDate, so that
+					// lottery info WheelWindow received through SetDialLotteryInfo, so that
 					// info must be set before this runs. Buttons are disabled first so nothing can
 					// be tapped mid-spin.
 					if (wheelWindow != null) {
 
-						wheelTipsWnidow.GetDialLotteryInfoDate (tempInfo);
+						wheelTipsWnidow.SetDialLotteryInfo (tempInfo);
 						GameManager.GetInstance ().PlayerManager.playerInfo.RMB_count = tempInfo.balance;
 						wheelWindow.DisableButton ();
 						wheelWindow.BeginWheel ();
