@@ -83,7 +83,7 @@ public class PlayerInfoWindow : NGUI_windowBase
     /// <summary>
     /// 玩家的信息
     /// </summary>
-    public PlayerDataClass.PlayerInfo playerDataClass;
+    public PlayerDataClass.PlayerInfo playerInfo;
 
    
 
@@ -96,7 +96,7 @@ public class PlayerInfoWindow : NGUI_windowBase
 		SetWindowCollider();
 		SetPlayerLevExp();
 
-		playerDataClass = GameManager.GetInstance ().PlayerManager.playerInfo;
+		playerInfo = GameManager.GetInstance ().PlayerManager.playerInfo;
 
         //VIP标示
         bool isVipTimeOut = GameManager.GetInstance().PlayerManager.playerInfo.VipIsTimeOut();
@@ -108,29 +108,29 @@ public class PlayerInfoWindow : NGUI_windowBase
         else
         {
             VIPButton.gameObject.SetActive(true);
-            PlayerVIPInFon.text = "VIP"+playerDataClass.VIP_level;
+            PlayerVIPInFon.text = "VIP"+playerInfo.VIP_level;
         }
 
         //头像
-        PlayerIconSprite.spriteName = playerDataClass.head_id.ToString();
+        PlayerIconSprite.spriteName = playerInfo.head_id.ToString();
         //等级
-        PlayerLevelLabel.text = playerDataClass.level.ToString();
+        PlayerLevelLabel.text = playerInfo.level.ToString();
         //昵称
-        PlayerNameLabel.text = playerDataClass.name.ToString();
+        PlayerNameLabel.text = playerInfo.name.ToString();
         //区名
-        ServerNameLabel.text = playerDataClass.server_name;
-        ServerIDLabel.text = playerDataClass.player_ID.ToString();
+        ServerNameLabel.text = playerInfo.server_name;
+        ServerIDLabel.text = playerInfo.player_ID.ToString();
 
         //货币
-        PlayerMoneyLabel.text = playerDataClass.RMB_count.ToString();
-        PlayerGoldLabel.text = playerDataClass.gold_count.ToString();
-        PlayerExploitLabel.text = playerDataClass.exploit.ToString();
-        PlayerGiftTicketLabel.text = playerDataClass.liquan.ToString();
-        PlayerHonorLabel.text = playerDataClass.honour.ToString();
+        PlayerMoneyLabel.text = playerInfo.RMB_count.ToString();
+        PlayerGoldLabel.text = playerInfo.gold_count.ToString();
+        PlayerExploitLabel.text = playerInfo.exploit.ToString();
+        PlayerGiftTicketLabel.text = playerInfo.liquan.ToString();
+        PlayerHonorLabel.text = playerInfo.honour.ToString();
 
-        PlayerFightNumLabel.text = playerDataClass.hunt_count.ToString();
-        PlayerWinningNumLabel.text = playerDataClass.con_win.ToString();
-		PlayerWinRateNumLabel.text = playerDataClass.win_rate.ToString() + " %";
+        PlayerFightNumLabel.text = playerInfo.hunt_count.ToString();
+        PlayerWinningNumLabel.text = playerInfo.con_win.ToString();
+		PlayerWinRateNumLabel.text = playerInfo.win_rate.ToString() + " %";
 
 
 		var boxCollider = this.collider as BoxCollider;
@@ -146,7 +146,7 @@ public class PlayerInfoWindow : NGUI_windowBase
     private void SetPlayerLevExp()
     {
         decimal currentExp = GameManager.GetInstance().PlayerManager.playerInfo.current_exp;
-        playerDataClass = GameManager.GetInstance().PlayerManager.playerInfo;
+        playerInfo = GameManager.GetInstance().PlayerManager.playerInfo;
         int MaxExp = GameManager.GetInstance().PlayerManager.GetUserGradeLimitInfoByLevel(GameManager.GetInstance().PlayerManager.playerInfo.level).MaxExp;
         playerExp.text = currentExp + " / " + MaxExp;
         if (GameManager.GetInstance().PlayerManager.playerInfo.level_upexp == 0)
