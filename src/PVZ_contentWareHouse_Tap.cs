@@ -22,8 +22,8 @@ public class PVZ_contentWareHouse_Tap : NGUI_contentBase1
     {
 
 
-        // If the control is missing, currentContentType keeps its previous value and warehouseWinContol
-        // stays null. Every list access below then throws.
+        // If the control is missing, currentContentType keeps its previous value and
+        // warehouseWinContol stays null. Every list access below then throws.
         WareHouseWinContol warehouseWinContol = GameManager.GetInstance().UIControlManager.GetControl<WareHouseWinContol>() as WareHouseWinContol;
 
         if (warehouseWinContol != null)
